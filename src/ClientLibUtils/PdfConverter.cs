@@ -1,0 +1,9 @@
+using System;
+
+namespace Raldator.ClientLibUtils
+{
+  public static class PdfConverter
+  {
+    public static string ConvertWordToPdf(string _sSource, string _sDestination) { throw new NotImplementedException(); }
+  }
+}
