@@ -8,12 +8,11 @@ namespace Raldator.ClientLibUtils
   /// <summary>
   /// The letter the client previews and posts: a PDF in a cache folder, its previews beside it.
   /// </summary>
-  public class FenveviaClientLetterInfo : FenveviaLetterInfo
+  public partial class FenveviaClientLetterInfo : FenveviaLetterInfo
   {
     public string CachePath { get; set; }
     public string SubmitCode { get; set; }
     public bool Simplex { get; set; }
-    public FenveviaAddressInfo Address { get; set; }
 
     public FenveviaClientLetterInfo(string _sPdfFileName) : base(_sPdfFileName)
     {
@@ -24,10 +23,6 @@ namespace Raldator.ClientLibUtils
     public void LoadFromPdfFile(bool _bLoadAddress, FenveviaClientTemplateInfo _Template) { throw new NotImplementedException(); }
 
     public void CheckAllPageSizes(FenveviaPaperInfo _Paper) { throw new NotImplementedException(); }
-
-    public bool IsFoundOnFirstPage(string _sKeyword, Rectangle _rcMm) { throw new NotImplementedException(); }
-
-    public void LoadAddress(FenveviaClientTemplateInfo _Template) { throw new NotImplementedException(); }
 
     public string GetPreviewImageFileName(FenveviaClientBackgroundInfo _BGI, int _nPage, bool _bSimplex, bool _bColour) { throw new NotImplementedException(); }
 
