@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using IWshRuntimeLibrary;
 using Raldator.LibUtils;
 
 namespace Raldator.ClientLibUtils
@@ -46,6 +47,13 @@ namespace Raldator.ClientLibUtils
 
     public static void SetFormToolTips(Form _Form, string _sFilename) { throw new NotImplementedException(); }
 
-    public static void CreateShortcut(string _sLinkFile, string _sTarget, string _sArguments) { throw new NotImplementedException(); }
+    public static void CreateShortcut(string _sLinkFile, string _sTarget, string _sArguments)
+    {
+      WshShortcut shortcut = new WshShell().CreateShortcut(_sLinkFile);
+      shortcut.TargetPath = _sTarget;
+      shortcut.Arguments = _sArguments;
+      shortcut.WorkingDirectory = Path.GetDirectoryName(_sTarget);
+      shortcut.Save();
+    }
   }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using iTextSharp.text.pdf;
 using Raldator.LibUtils;
 
 namespace Raldator.ClientLibUtils
@@ -20,7 +21,28 @@ namespace Raldator.ClientLibUtils
       Utils.CreateDirectoryIfNotExists(CachePath);
     }
 
-    public void LoadFromPdfFile(bool _bLoadAddress, FenveviaClientTemplateInfo _Template) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Reads the page count and the paper from the PDF; a page size no known paper has throws
+    /// FenveviaUnsupportedPaperException. With _bLoadAddress the address is read with the template.
+    /// </summary>
+    public void LoadFromPdfFile(bool _bLoadAddress, FenveviaClientTemplateInfo _Template)
+    {
+      FenveviaTracer.Trace("() - '{0}'", PdfFileName);
+      PdfReader reader = new PdfReader(PdfFileName);
+      try
+      {
+        Pages = reader.NumberOfPages;
+        iTextSharp.text.Rectangle rc = reader.GetPageSizeWithRotation(1);
+        Paper = new FenveviaPaperInfo(rc.Width, rc.Height);
+      }
+      finally
+      {
+        reader.Close();
+      }
+
+      if(_bLoadAddress)
+        LoadAddress(_Template);
+    }
 
     public void CheckAllPageSizes(FenveviaPaperInfo _Paper) { throw new NotImplementedException(); }
 
