@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Xml.Serialization;
 using Raldator.LibUtils;
 
 namespace Raldator.ClientLibUtils
@@ -11,12 +14,70 @@ namespace Raldator.ClientLibUtils
     public string BackgroundPdfFileName { get; set; }
     public string ContinuationPdfFileName { get; set; }
 
-    public bool NeedsNewDownload() { throw new NotImplementedException(); }
+    /// <summary>
+    /// True when this version's PDFs have not been downloaded; when they have, the file names are
+    /// set to them (a list fresh from the service has none yet).
+    /// </summary>
+    public bool NeedsNewDownload()
+    {
+      string sBase = GetDownloadBaseName();
+      if(!File.Exists(sBase + "_background.pdf") || !File.Exists(sBase + "_continuation.pdf"))
+        return true;
+      BackgroundPdfFileName = sBase + "_background.pdf";
+      ContinuationPdfFileName = sBase + "_continuation.pdf";
+      return false;
+    }
 
-    public void Save(string _sBackgroundUrl, string _sContinuationUrl) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Downloads the background and continuation PDFs into the user's backgrounds folder, named by
+    /// the background's name and version.
+    /// </summary>
+    public void Save(string _sBackgroundUrl, string _sContinuationUrl)
+    {
+      string sBase = GetDownloadBaseName();
+      FenveviaTracer.Trace("() - '{0}' version {1} from {2}", Name, Version, _sBackgroundUrl);
+      Utils.CreateDirectoryIfNotExists(Path.GetDirectoryName(sBase));
+      using(WebClient wc = new WebClient())
+      {
+        wc.DownloadFile(_sBackgroundUrl, sBase + "_background.pdf");
+        wc.DownloadFile(_sContinuationUrl, sBase + "_continuation.pdf");
+      }
+      BackgroundPdfFileName = sBase + "_background.pdf";
+      ContinuationPdfFileName = sBase + "_continuation.pdf";
+    }
 
-    public static void Serialize(FenveviaClientBackgroundInfo _Background, string _sName) { throw new NotImplementedException(); }
+    private string GetDownloadBaseName()
+    {
+      return Path.Combine(ProductSettings.UserDataFolder, "backgrounds", string.Join("_", Name.Split(Path.GetInvalidFileNameChars())) + "_v" + Version);
+    }
 
-    public static FenveviaClientBackgroundInfo Deserialize(string _sName) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Saves the background as _sName in the user's data folder; null removes the saved one.
+    /// </summary>
+    public static void Serialize(FenveviaClientBackgroundInfo _Background, string _sName)
+    {
+      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
+      FenveviaTracer.Trace("() - '{0}' to {1}", _Background == null ? "" : _Background.Name, _sName);
+      if(_Background == null)
+      {
+        File.Delete(sFile);
+        return;
+      }
+      Utils.CreateDirectoryIfNotExists(ProductSettings.UserDataFolder);
+      using(FileStream fs = new FileStream(sFile, FileMode.Create))
+        new XmlSerializer(typeof(FenveviaClientBackgroundInfo)).Serialize(fs, _Background);
+    }
+
+    /// <summary>
+    /// The background saved as _sName, or null when there is none.
+    /// </summary>
+    public static FenveviaClientBackgroundInfo Deserialize(string _sName)
+    {
+      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
+      if(!File.Exists(sFile))
+        return null;
+      using(FileStream fs = new FileStream(sFile, FileMode.Open, FileAccess.Read))
+        return (FenveviaClientBackgroundInfo)new XmlSerializer(typeof(FenveviaClientBackgroundInfo)).Deserialize(fs);
+    }
   }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Xml.Serialization;
 using Raldator.LibUtils;
 
 namespace Raldator.ClientLibUtils
@@ -23,12 +26,47 @@ namespace Raldator.ClientLibUtils
     public bool SimpleAddressExtraction { get; set; }
     public int MaxSheets { get; set; }
 
-    public string GetDetails() { throw new NotImplementedException(); }
+    /// <summary>
+    /// The lines shown under the template list: paper, the options it allows, its sheet limit.
+    /// </summary>
+    public string GetDetails()
+    {
+      List<string> options = new List<string>();
+      if(AllowFirstClass)
+        options.Add("first class");
+      if(AllowColour)
+        options.Add("colour");
+      if(AllowSimplex)
+        options.Add("simplex");
+      return string.Join(Environment.NewLine, new[] {
+        "Paper: " + (Paper == null ? "" : Paper + (Paper.Orientation == FenveviaPaperOrientation.TALL ? " landscape" : " portrait")),
+        "Options: " + (options.Count == 0 ? "none" : string.Join(", ", options)),
+        "At most " + MaxSheets + " sheets" });
+    }
 
     public override string ToString() { return Title; }
 
-    public static void Serialize(FenveviaClientTemplateInfo _Template, string _sName) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Saves the template as _sName in the user's data folder, for quick and silent modes.
+    /// </summary>
+    public static void Serialize(FenveviaClientTemplateInfo _Template, string _sName)
+    {
+      FenveviaTracer.Trace("() - '{0}' to {1}", _Template.Title, _sName);
+      Utils.CreateDirectoryIfNotExists(ProductSettings.UserDataFolder);
+      using(FileStream fs = new FileStream(Path.Combine(ProductSettings.UserDataFolder, _sName), FileMode.Create))
+        new XmlSerializer(typeof(FenveviaClientTemplateInfo)).Serialize(fs, _Template);
+    }
 
-    public static FenveviaClientTemplateInfo Deserialize(string _sName) { throw new NotImplementedException(); }
+    /// <summary>
+    /// The template saved as _sName, or null when there is none.
+    /// </summary>
+    public static FenveviaClientTemplateInfo Deserialize(string _sName)
+    {
+      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
+      if(!File.Exists(sFile))
+        return null;
+      using(FileStream fs = new FileStream(sFile, FileMode.Open, FileAccess.Read))
+        return (FenveviaClientTemplateInfo)new XmlSerializer(typeof(FenveviaClientTemplateInfo)).Deserialize(fs);
+    }
   }
 }

@@ -48,7 +48,7 @@ namespace WebService
     /// </summary>
     public WebServer(int _nPort, string _sOutbox, int _nTimeoutSeconds)
     {
-      m_sDataFolder = Path.Combine(Path.GetDirectoryName(typeof(WebServer).Assembly.Location), "data");
+      m_sDataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
       m_Data = XElement.Load(Path.Combine(m_sDataFolder, "service.xml"));
       m_tsTimeout = TimeSpan.FromSeconds(_nTimeoutSeconds > 0 ? _nTimeoutSeconds : (int)m_Data.Attribute("SessionTimeoutSeconds"));
       Outbox = Path.GetFullPath(_sOutbox);

@@ -1,0 +1,196 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Raldator;
+using Raldator.ClientLibUtils;
+using Raldator.LibUtils;
+using UglyToad.PdfPig;
+using WebService;
+using Xunit;
+
+namespace lanraTo.Tests
+{
+  /// <summary>
+  /// The client's wrapper against the stand-in web service, run in-process on a free port.
+  /// Users in stubs/WebService/data/service.xml: demo/demo123 (2 address lines), strict/strict123 (3).
+  /// </summary>
+  public class WebServiceTests : IDisposable
+  {
+    private readonly string m_sOutbox = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+    private readonly WebServer m_Server;
+    private readonly string m_sUrl;
+
+    public WebServiceTests()
+    {
+      m_Server = StartServer(0, out m_sUrl);
+    }
+
+    public void Dispose() { m_Server.Stop(); }
+
+    private WebServer StartServer(int _nTimeout, out string _sUrl)
+    {
+      TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+      l.Start();
+      int nPort = ((IPEndPoint)l.LocalEndpoint).Port;
+      l.Stop();
+      WebServer server = new WebServer(nPort, m_sOutbox, _nTimeout);
+      server.Start();
+      _sUrl = "http://127.0.0.1:" + nPort + "/webservice/api.asmx";
+      return server;
+    }
+
+    private FenveviaWebApiWrapper LoggedIn(string _sUser)
+    {
+      FenveviaWebApiWrapper api = new FenveviaWebApiWrapper(ProductSettings.Feature.PrintClient, m_sUrl);
+      Assert.True(api.Login(_sUser, _sUser + "123"));
+      return api;
+    }
+
+    private FenveviaClientLetterInfo Letter(int _nPages)
+    {
+      string[][] pages = Enumerable.Range(1, _nPages).Select(p => new[] { "Page " + p }).ToArray();
+      return new FenveviaClientLetterInfo(TestPdf.Create(Path.Combine(m_sOutbox, "in", Guid.NewGuid().ToString("N") + ".pdf"), pages));
+    }
+
+    /// <summary>
+    /// A PostLetter the way the client sends it, but with an address: the reply body, refusals too.
+    /// </summary>
+    private string RawPost(string _sUser, string _sAddress, int _nFlags)
+    {
+      using(WebClient wc = new WebClient())
+      {
+        string sLogin = Encoding.UTF8.GetString(wc.UploadValues(m_sUrl + "/Login", new System.Collections.Specialized.NameValueCollection { { "username", _sUser }, { "password", _sUser + "123" } }));
+        string sTicket = System.Xml.Linq.XElement.Parse(sLogin).Element("Ticket").Value;
+        try
+        {
+          return Encoding.UTF8.GetString(wc.UploadValues(m_sUrl + "/PostLetter", new System.Collections.Specialized.NameValueCollection {
+            { "ticket", sTicket }, { "template", "Blue Letterhead" }, { "flags", _nFlags.ToString() }, { "submitcode", "raw" },
+            { "address", _sAddress }, { "pdf", Convert.ToBase64String(File.ReadAllBytes(Letter(1).PdfFileName)) } }));
+        }
+        catch(WebException ex)
+        {
+          return new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
+        }
+      }
+    }
+
+    [Fact]
+    public void Login_RefusesWrongPassword_AcceptsRightOne_WithUserSettings()
+    {
+      FenveviaWebApiWrapper api = new FenveviaWebApiWrapper(ProductSettings.Feature.PrintClient, m_sUrl);
+      Assert.False(api.Login("strict", "wrong"));
+      Assert.True(api.Login("strict", "strict123"));
+      Assert.Equal(3, api.MinAddressLines);
+      Assert.Equal(16, api.ClientOptions);
+    }
+
+    [Fact]
+    public void CallWithoutLogin_SaysNotLoggedIn()
+    {
+      FenveviaWebApiWrapper api = new FenveviaWebApiWrapper(ProductSettings.Feature.PrintClient, m_sUrl);
+      Exception ex = Assert.ThrowsAny<Exception>(() => api.GetTemplates());
+      Assert.Contains("not logged in", ex.Message);
+    }
+
+    [Fact]
+    public void OldSession_SaysTimedOut()
+    {
+      string sUrl;
+      WebServer server = StartServer(1, out sUrl);
+      try
+      {
+        FenveviaWebApiWrapper api = new FenveviaWebApiWrapper(ProductSettings.Feature.PrintClient, sUrl);
+        Assert.True(api.Login("demo", "demo123"));
+        Thread.Sleep(1500);
+        FenveviaPostLetterException ex = Assert.Throws<FenveviaPostLetterException>(() => api.PostLetter(Letter(1), new FenveviaClientTemplateInfo { Title = "Blue Letterhead" }, 0x10, ""));
+        Assert.Contains("has timed out", ex.Message);
+      }
+      finally
+      {
+        server.Stop();
+      }
+    }
+
+    [Fact]
+    public void TemplatesAndBackgrounds_ComeFromData_AndNewVersionIsDownloaded()
+    {
+      FenveviaWebApiWrapper api = LoggedIn("demo");
+      FenveviaClientTemplateInfo landscape = api.GetTemplates().Single(t => t.Title == "Landscape Notice");
+      FenveviaClientTemplateInfo.Serialize(landscape, "test.tpi");
+      FenveviaClientTemplateInfo tpi = FenveviaClientTemplateInfo.Deserialize("test.tpi");
+      File.Delete(Path.Combine(ProductSettings.UserDataFolder, "test.tpi"));
+      Assert.Equal(FenveviaPaperOrientation.TALL, tpi.Paper.Orientation);
+      Assert.Equal(new System.Drawing.Rectangle(20, 45, 90, 40), tpi.AddressBox);
+      Assert.Equal(3, tpi.MaxSheets);
+
+      FenveviaClientBackgroundInfo bgi = (FenveviaClientBackgroundInfo)FenveviaBackgroundInfo.Find(api.GetBackgrounds().ToArray(), landscape.BackgroundName);
+      bgi.Version = new Random().Next(1000, int.MaxValue);  // a version this machine has never downloaded
+      Assert.True(bgi.NeedsNewDownload());
+      bool bSplit = false;
+      string[] urls = api.GetBackgroundForms(bgi.Name, ref bSplit);
+      bgi.Save(urls[0], urls[1]);
+      FenveviaClientBackgroundInfo.Serialize(bgi, "test.bgi");
+      FenveviaClientBackgroundInfo saved = FenveviaClientBackgroundInfo.Deserialize("test.bgi");
+      try
+      {
+        Assert.False(saved.NeedsNewDownload());
+        Assert.Equal(bgi.ContinuationPdfFileName, saved.ContinuationPdfFileName);
+        using(PdfDocument doc = PdfDocument.Open(saved.BackgroundPdfFileName))
+          Assert.True(doc.GetPage(1).Width > doc.GetPage(1).Height);
+      }
+      finally
+      {
+        File.Delete(bgi.BackgroundPdfFileName);
+        File.Delete(bgi.ContinuationPdfFileName);
+        FenveviaClientBackgroundInfo.Serialize(null, "test.bgi");
+      }
+      Assert.Null(FenveviaClientBackgroundInfo.Deserialize("test.bgi"));
+    }
+
+    [Fact]
+    public void Preview_InDuplex_StampsBackgroundsUnderFrontsOnly()
+    {
+      string sPdf = LoggedIn("demo").GetPreviewForm(Letter(3), new FenveviaClientTemplateInfo { Title = "Blue Letterhead" }, 0);
+      using(PdfDocument doc = PdfDocument.Open(Convert.FromBase64String(sPdf)))
+      {
+        Assert.Contains("1 High Street", doc.GetPage(1).Text);
+        Assert.DoesNotContain("Anytown", doc.GetPage(2).Text);
+        Assert.Contains("Anytown Trading", doc.GetPage(3).Text);
+        Assert.DoesNotContain("1 High Street", doc.GetPage(3).Text);
+      }
+    }
+
+    [Fact]
+    public void Price_ChangesWithColour()
+    {
+      FenveviaWebApiWrapper api = LoggedIn("demo");
+      Assert.Equal(0.68m, api.GetUserPricing("")["BasePrice"]);
+      Assert.Equal("£0.85", api.GetMailingPrice(false, false, false, new[] { "" }, new[] { 3 }, 1));
+      Assert.Equal("£1.21", api.GetMailingPrice(false, true, false, new[] { "" }, new[] { 3 }, 1));
+    }
+
+    [Fact]
+    public void Post_AddressChecks_AndSkippingThem()
+    {
+      Assert.Contains("<Code>InvalidAddressLines</Code>", RawPost("strict", "Mr A Smith\nLS1 4AP", 0));
+      Assert.Contains("<Code>InvalidPostcode</Code>", RawPost("demo", "Mr A Smith\n1 Mill Lane\nLeeds", 0));
+      Assert.Contains("<Code>AdditionalAddress</Code>", RawPost("demo", "Mr A Smith\nAB1 2CD\nLS1 4AP", 0));
+      Assert.Contains("<PostLetter>", RawPost("demo", "Mr A Smith\nAB1 2CD\nLS1 4AP", 0x20));
+
+      FenveviaWebApiWrapper api = LoggedIn("strict");
+      FenveviaClientLetterInfo letter = Letter(1);
+      letter.SubmitCode = Utils.CreateSubmitCode(ProductSettings.Feature.PrintClient);
+      FenveviaClientTemplateInfo t = new FenveviaClientTemplateInfo { Title = "Blue Letterhead" };
+      FenveviaPostLetterException ex = Assert.Throws<FenveviaPostLetterException>(() => api.PostLetter(letter, t, 0, ""));
+      Assert.Equal(FenveviaPostLetterException.ErrorCodes.InvalidAddressLines, ex.Code);
+
+      api.PostLetter(letter, t, 0x10 | 0x2, "ref 1");
+      Assert.True(File.Exists(Path.Combine(m_sOutbox, letter.SubmitCode + ".pdf")));
+      Assert.Contains("<Colour>true</Colour>", File.ReadAllText(Path.Combine(m_sOutbox, letter.SubmitCode + ".xml")));
+    }
+  }
+}
