@@ -29,7 +29,11 @@ namespace lanraTo.Tests
       m_Server = StartServer(0, out m_sUrl);
     }
 
-    public void Dispose() { m_Server.Stop(); }
+    public void Dispose()
+    {
+      m_Server.Stop();
+      Directory.Delete(m_sOutbox, true);
+    }
 
     private WebServer StartServer(int _nTimeout, out string _sUrl)
     {
