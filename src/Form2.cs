@@ -1226,6 +1226,7 @@ namespace printClient
 				// The loaded letter info is stored in Tag. Page counts, previews, pricing and
 				// posting all read the attachment from there.
 				item.Tag = CLI;
+				item.Name = _sFullName;
 				lstAttach.Items.Add(item);
 			}
 			catch (FenveviaDifferentPaperException dpe)
