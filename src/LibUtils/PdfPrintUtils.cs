@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using Raldator.ClientLibUtils;
 
 namespace Raldator.LibUtils
 {
@@ -9,9 +11,23 @@ namespace Raldator.LibUtils
     /// </summary>
     public static float SpaceWidthDivisor = 2f;
 
+    /// <summary>
+    /// Reads SpaceWidthDivisor from the common config file; an empty or invalid value keeps the default.
+    /// </summary>
     public static void LoadCustomExtractionStrategySpaceWidthDivisor()
     {
-      throw new NotImplementedException();
+      try
+      {
+        string sValue = ClientUtils.OpenClientConfigSettings(ProductSettings.Feature.PrintClient, false)["SpaceWidthDivisor"];
+        float fValue;
+        if(float.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue) && fValue > 0)
+          SpaceWidthDivisor = fValue;
+        FenveviaTracer.Trace("() - '{0}' gives {1}", sValue, SpaceWidthDivisor);
+      }
+      catch(Exception ex)
+      {
+        FenveviaTracer.Error(ex);
+      }
     }
   }
 }
