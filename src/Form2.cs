@@ -3246,6 +3246,7 @@ namespace printClient
 			this.txtSplitPageCount.Name = "txtSplitPageCount";
 			this.txtSplitPageCount.Size = new System.Drawing.Size(23, 20);
 			this.txtSplitPageCount.TabIndex = 43;
+			this.txtSplitPageCount.MouseEnter += new System.EventHandler(this.txtPageCountSplit_MouseEnter);
 			// 
 			// btnSplitKeywordDraw
 			// 
@@ -3272,6 +3273,7 @@ namespace printClient
 			this.rdoSplitPage.Text = "Split  every #";
 			this.rdoSplitPage.UseVisualStyleBackColor = true;
 			this.rdoSplitPage.CheckedChanged += new System.EventHandler(this.rdoSplitPage_CheckedChanged);
+			this.rdoSplitPage.MouseEnter += new System.EventHandler(this.rdoPage_MouseEnter);
 			// 
 			// rdoSplitKeyword
 			// 

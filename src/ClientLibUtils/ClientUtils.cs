@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using IWshRuntimeLibrary;
@@ -39,13 +40,77 @@ namespace Raldator.ClientLibUtils
       return sExt == ".doc" || sExt == ".docx" || sExt == ".rtf";
     }
 
-    public static void EnableFormButton(Control _Control, bool _bEnable) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Enables or disables a control. Themed flat buttons and labels (the panel headers) are
+    /// recoloured too, so the state shows: theme colour when on, grey when off.
+    /// </summary>
+    public static void EnableFormButton(Control _Control, bool _bEnable)
+    {
+      _Control.Enabled = _bEnable;
+      ButtonBase button = _Control as ButtonBase;
+      bool bThemed = button != null && button.FlatStyle == FlatStyle.Flat && button.FlatAppearance.BorderColor.ToArgb() == ProductSettings.ThemeColour.ToArgb();
+      if (bThemed || _Control is Label)
+      {
+        _Control.BackColor = _bEnable ? ProductSettings.ThemeColour : Color.Gainsboro;
+        _Control.ForeColor = _bEnable ? ProductSettings.ControlTextColour : Color.Gray;
+      }
+    }
 
-    public static void StyleFlatFormButton(Button _Button) { throw new NotImplementedException(); }
+    /// <summary>
+    /// A flat button in the theme colour with a theme-coloured border.
+    /// </summary>
+    public static void StyleFlatFormButton(Button _Button)
+    {
+      StyleFlat(_Button);
+    }
 
-    public static void StyleFlatFormCheckBoxButton(CheckBox _CheckBox) { throw new NotImplementedException(); }
+    /// <summary>
+    /// A check box shown as a flat themed button; a darker shade marks it checked.
+    /// </summary>
+    public static void StyleFlatFormCheckBoxButton(CheckBox _CheckBox)
+    {
+      _CheckBox.Appearance = Appearance.Button;
+      _CheckBox.FlatAppearance.CheckedBackColor = ControlPaint.Dark(ProductSettings.ThemeColour);
+      StyleFlat(_CheckBox);
+    }
 
-    public static void SetFormToolTips(Form _Form, string _sFilename) { throw new NotImplementedException(); }
+    private static void StyleFlat(ButtonBase _Button)
+    {
+      _Button.FlatStyle = FlatStyle.Flat;
+      _Button.UseVisualStyleBackColor = false;
+      _Button.FlatAppearance.BorderSize = 1;
+      _Button.FlatAppearance.BorderColor = ProductSettings.ThemeColour;
+      _Button.FlatAppearance.MouseOverBackColor = ControlPaint.Light(ProductSettings.ThemeColour);
+      EnableFormButton(_Button, _Button.Enabled);
+    }
+
+    /// <summary>
+    /// Reads "controlName&lt;TAB&gt;tip" lines ('#' lines are comments) from a file in the program's
+    /// folder and gives each named control of the form its tip. A missing file is traced and ignored.
+    /// </summary>
+    public static ToolTip SetFormToolTips(Form _Form, string _sFilename)
+    {
+      ToolTip tips = new ToolTip();
+      string sFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _sFilename);
+      if (!File.Exists(sFile))
+      {
+        FenveviaTracer.Trace("() - no tips file '{0}'", sFile);
+        return tips;
+      }
+      foreach (string sLine in File.ReadAllLines(sFile))
+      {
+        int nTab = sLine.IndexOf('\t');
+        if (sLine.StartsWith("#") || nTab <= 0)
+          continue;
+        string sName = sLine.Substring(0, nTab).Trim();
+        Control[] found = _Form.Controls.Find(sName, true);
+        if (found.Length == 0)
+          FenveviaTracer.Trace("() - no control '{0}'", sName);
+        foreach (Control c in found)
+          tips.SetToolTip(c, sLine.Substring(nTab + 1).Trim());
+      }
+      return tips;
+    }
 
     public static void CreateShortcut(string _sLinkFile, string _sTarget, string _sArguments)
     {
