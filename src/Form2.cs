@@ -168,7 +168,7 @@ namespace printClient
             // explains the correct usage and stops setting up.
             if (args.Length > 0)
             {
-                FenveviaTracer.Trace("() - Argument found: '{0}'", m_sPdfName);
+                FenveviaTracer.Trace("() - Argument found: '{0}'", args[0]);
                 m_sPdfName = args[0];
             }
             else

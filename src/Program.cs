@@ -297,7 +297,7 @@ namespace printClient
                     catch (System.Exception re)
                     {
                         MessageBox.Show(Resources.Program_Restarting_Failed + " " + ProductSettings.AppName + " " + Resources.Program_Restarting_Failed1
-                            + " (" + re.Message+ "). " + Resources.Program_Restarting_Failed2 + ProductSettings.AppName + " " 
+                            + " (" + re.Message+ "). " + Resources.Program_Restarting_Failed2 + " " + ProductSettings.AppName + " " 
                             + Resources.Program_Printer1, Resources.Program_Restart_Failed,
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
