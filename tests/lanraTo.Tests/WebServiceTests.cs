@@ -196,5 +196,42 @@ namespace lanraTo.Tests
       Assert.True(File.Exists(Path.Combine(m_sOutbox, letter.SubmitCode + ".pdf")));
       Assert.Contains("<Colour>true</Colour>", File.ReadAllText(Path.Combine(m_sOutbox, letter.SubmitCode + ".xml")));
     }
+
+    [Fact]
+    public void Poster_SendsLetterWithAttachments_SplitItems_AndReportsRefusals()
+    {
+      FenveviaClientTemplateInfo t = LoggedIn("demo").GetTemplates().Single(x => x.Title == "Blue Letterhead");
+      string sDir = Path.Combine(m_sOutbox, "in");
+      FenveviaClientLetterInfo letter = new FenveviaClientLetterInfo(TestPdf.Create(Path.Combine(sDir, "letter.pdf"),
+        new[] { "Mr A Smith", "1 High St", "London", "SW1A 1AA" }, new[] { "p2" }, new[] { "p3" }));
+      letter.LoadFromPdfFile(false, null);
+      FenveviaClientLetterInfo attachment = Letter(2);
+      attachment.LoadFromPdfFile(false, null);
+
+      letter.SubmitCode = "poster-1";
+      Assert.Null(Post(cb => new FenveviaBackgroundPoster(letter, t, new[] { attachment }, 0, "", null, LoggedIn("demo"), (l, a, plex) => cb(plex))));
+      using(PdfDocument doc = PdfDocument.Open(Path.Combine(m_sOutbox, "poster-1.pdf")))
+        Assert.Equal(6, doc.NumberOfPages);  // 3 letter pages, a blank back, 2 attachment pages
+      Assert.Contains("SW1A 1AA", File.ReadAllText(Path.Combine(m_sOutbox, "poster-1.xml")));
+
+      FenveviaClientSplitLetterInfo[] items = { new FenveviaClientSplitLetterInfo(letter.PdfFileName, 1, 1, "1"), new FenveviaClientSplitLetterInfo(letter.PdfFileName, 2, 2, "2") };
+      Assert.Null(Post(cb => new FenveviaBackgroundPoster(items, 0, t, null, 0x4, "", null, "poster-2", LoggedIn("demo"), (a, i, at, plex) => cb(plex))));
+      Assert.True(File.Exists(Path.Combine(m_sOutbox, "poster-2.pdf")));
+
+      FenveviaPostLetterException refused = Post(cb => new FenveviaBackgroundPoster(items, 1, t, null, 0x4, "", null, "poster-3", LoggedIn("demo"), (a, i, at, plex) => cb(plex)));
+      Assert.Equal(FenveviaPostLetterException.ErrorCodes.InvalidAddressLines, refused.Code);
+      Assert.True(refused.Warning);
+    }
+
+    private static FenveviaPostLetterException Post(Action<Action<FenveviaPostLetterException>> _Start)
+    {
+      FenveviaPostLetterException result = null;
+      using(ManualResetEvent done = new ManualResetEvent(false))
+      {
+        _Start(plex => { result = plex; done.Set(); });
+        Assert.True(done.WaitOne(30000));
+      }
+      return result;
+    }
   }
 }
