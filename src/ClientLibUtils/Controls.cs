@@ -6,28 +6,10 @@ using Raldator.LibUtils;
 namespace Raldator.ClientLibUtils
 {
   /// <summary>
-  /// A transparent control laid over the preview's address box.
+  /// The transparent label laid over the preview's address box.
   /// </summary>
-  public class TranspCtrl : Control
+  public class TranspCtrl : printClient.TransparentLabel
   {
-    public TranspCtrl()
-    {
-      SetStyle(ControlStyles.OptimizedDoubleBuffer, false);
-      // This style must be on before BackColor is set to Transparent.
-      SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-      BackColor = Color.Transparent;
-    }
-
-    protected override CreateParams CreateParams
-    {
-      get
-      {
-        CreateParams cp = base.CreateParams;
-        cp.ExStyle |= 0x20;   // WS_EX_TRANSPARENT
-        return cp;
-      }
-    }
-
     /// <summary>
     /// A transparent colour shows only the parent's background, so the sibling controls
     /// underneath (the preview picture) are drawn in as well.

@@ -88,18 +88,33 @@ namespace Raldator.ClientLibUtils
     private void Header_Click(object _sender, EventArgs _e)
     {
       // A disabled header (quick and silent modes) leaves the panels as they are.
-      if (Header.Enabled)
+      if (!Header.Enabled)
+        return;
+      // A click on the open panel's header closes it again.
+      if (Height > CollapsedHeight)
+      {
+        Height = CollapsedHeight;
+        SetTitle();
+        ReDraw(m_ptOrigin);
+      }
+      else
         Expand();
     }
 
     /// <summary>
-    /// Opens this panel, closes the others and lays the stack out again.
+    /// Opens this panel, closes the others and lays the stack out again. A panel that closes
+    /// refreshes its title, so it sums up what was chosen in it.
     /// </summary>
     public void Expand()
     {
       FenveviaTracer.Trace("() - '{0}'", BaseTitle);
       foreach (ExpanderPanel p in PanelList)
+      {
+        bool bClosing = p != this && p.Height > CollapsedHeight;
         p.Height = (p == this) ? (int)(m_nExpandedHeight * m_ScaleRatio) : CollapsedHeight;
+        if (bClosing)
+          p.SetTitle();
+      }
       ReDraw(m_ptOrigin);
     }
 

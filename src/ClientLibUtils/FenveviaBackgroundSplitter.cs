@@ -85,9 +85,9 @@ namespace Raldator.ClientLibUtils
 
     private void Add(int _nFirstPage, int _nPages)
     {
-      string sPages = _nPages == 1 ? "page " + _nFirstPage : string.Format("pages {0}-{1}", _nFirstPage, _nFirstPage + _nPages - 1);
+      // The name fits the split list's narrow first column; the status column takes the rest.
       FenveviaClientSplitLetterInfo split = new FenveviaClientSplitLetterInfo(m_Letter.PdfFileName, _nFirstPage, _nPages,
-        string.Format("Letter {0} ({1})", m_Splits.Count + 1, sPages));
+        "Letter " + (m_Splits.Count + 1));
       split.Paper = m_Letter.Paper;
       m_Splits.Add(split);
       int nItem = m_Splits.Count;

@@ -64,6 +64,8 @@ namespace lanraTo.Tests
       ClientUtils.EnableFormButton(p[2].Header, true);
       onClick.Invoke(p[2].Header, new object[] { EventArgs.Empty });
       Assert.Equal(200, p[2].Height);
+      onClick.Invoke(p[2].Header, new object[] { EventArgs.Empty });
+      Assert.Equal(34, p[2].Height);
     }
 
     [Fact]

@@ -204,6 +204,7 @@ namespace lanraTo.Tests
       string sDir = Path.Combine(m_sOutbox, "in");
       FenveviaClientLetterInfo letter = new FenveviaClientLetterInfo(TestPdf.Create(Path.Combine(sDir, "letter.pdf"),
         new[] { "Mr A Smith", "1 High St", "London", "SW1A 1AA" }, new[] { "p2" }, new[] { "p3" }));
+      letter.CachePath = sDir;  // the poster's copy with attachments goes here, not the user's cache
       letter.LoadFromPdfFile(false, null);
       FenveviaClientLetterInfo attachment = Letter(2);
       attachment.LoadFromPdfFile(false, null);
