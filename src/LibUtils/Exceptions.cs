@@ -24,7 +24,7 @@ namespace Raldator.LibUtils
   /// </summary>
   public class FenveviaPostLetterException : Exception
   {
-    public enum ErrorCodes { Unknown, InvalidAddressLines, InvalidPostcode, AdditionalAddress, TooManySheets, InvalidTemplate, NotLoggedIn, ServerError }
+    public enum ErrorCodes { Unknown, InvalidAddressLines, InvalidPostcode, AdditionalAddress, InvalidTemplate, NotLoggedIn, ServerError }
 
     public ErrorCodes Code { get; private set; }
 

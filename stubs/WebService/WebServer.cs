@@ -302,9 +302,6 @@ namespace WebService
         throw new ServiceException("AdditionalAddress", "The address area holds more than one postcode");
 
       int nPages = new PdfReader(_aPdf).NumberOfPages;
-      int nSheets = (_nFlags & 0x4) != 0 ? nPages : (nPages + 1) / 2;
-      if(nSheets > (int)_Template.Attribute("MaxSheets"))
-        throw new ServiceException("TooManySheets", string.Format("The letter needs {0} sheets; the template allows {1}", nSheets, (string)_Template.Attribute("MaxSheets")));
 
       string sName = Regex.Replace(_sSubmitCode.Length > 0 ? _sSubmitCode : Guid.NewGuid().ToString("N"), @"[^\w\-]", "_");
       lock(m_Sessions)
