@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using IWshRuntimeLibrary;
 using Raldator.LibUtils;
 
@@ -110,6 +111,34 @@ namespace Raldator.ClientLibUtils
           tips.SetToolTip(c, sLine.Substring(nTab + 1).Trim());
       }
       return tips;
+    }
+
+    /// <summary>
+    /// Saves _Value as XML named _sName in the user's data folder; null removes the saved one.
+    /// </summary>
+    internal static void SaveUserData<T>(T _Value, string _sName) where T : class
+    {
+      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
+      if(_Value == null)
+      {
+        File.Delete(sFile);
+        return;
+      }
+      Utils.CreateDirectoryIfNotExists(ProductSettings.UserDataFolder);
+      using(FileStream fs = new FileStream(sFile, FileMode.Create))
+        new XmlSerializer(typeof(T)).Serialize(fs, _Value);
+    }
+
+    /// <summary>
+    /// What SaveUserData saved as _sName, or null when there is none.
+    /// </summary>
+    internal static T LoadUserData<T>(string _sName) where T : class
+    {
+      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
+      if(!File.Exists(sFile))
+        return null;
+      using(FileStream fs = new FileStream(sFile, FileMode.Open, FileAccess.Read))
+        return (T)new XmlSerializer(typeof(T)).Deserialize(fs);
     }
 
     public static void CreateShortcut(string _sLinkFile, string _sTarget, string _sArguments)

@@ -35,8 +35,7 @@ namespace Raldator.ClientLibUtils
           int nStart = 1;
           for(int p = 2; p <= pdf.NumberOfPages; p++)
           {
-            string sText = new FenveviaAddressInfo(pdf.GetPage(p), _rcMm, 0).ToString(" ");
-            if(sText.IndexOf(_sKeyword, StringComparison.OrdinalIgnoreCase) >= 0)
+            if(new FenveviaAddressInfo(pdf.GetPage(p), _rcMm, 0).ToString(" ").Has(_sKeyword))
             {
               Add(nStart, p - nStart);
               nStart = p;

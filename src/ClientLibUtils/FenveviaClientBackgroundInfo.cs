@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Xml.Serialization;
 using Raldator.LibUtils;
 
 namespace Raldator.ClientLibUtils
@@ -56,16 +55,8 @@ namespace Raldator.ClientLibUtils
     /// </summary>
     public static void Serialize(FenveviaClientBackgroundInfo _Background, string _sName)
     {
-      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
       FenveviaTracer.Trace("() - '{0}' to {1}", _Background == null ? "" : _Background.Name, _sName);
-      if(_Background == null)
-      {
-        File.Delete(sFile);
-        return;
-      }
-      Utils.CreateDirectoryIfNotExists(ProductSettings.UserDataFolder);
-      using(FileStream fs = new FileStream(sFile, FileMode.Create))
-        new XmlSerializer(typeof(FenveviaClientBackgroundInfo)).Serialize(fs, _Background);
+      ClientUtils.SaveUserData(_Background, _sName);
     }
 
     /// <summary>
@@ -73,11 +64,7 @@ namespace Raldator.ClientLibUtils
     /// </summary>
     public static FenveviaClientBackgroundInfo Deserialize(string _sName)
     {
-      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
-      if(!File.Exists(sFile))
-        return null;
-      using(FileStream fs = new FileStream(sFile, FileMode.Open, FileAccess.Read))
-        return (FenveviaClientBackgroundInfo)new XmlSerializer(typeof(FenveviaClientBackgroundInfo)).Deserialize(fs);
+      return ClientUtils.LoadUserData<FenveviaClientBackgroundInfo>(_sName);
     }
   }
 }

@@ -21,7 +21,7 @@ namespace Raldator.ClientLibUtils
     public bool IsFoundOnFirstPage(string _sKeyword, Rectangle _rcMm)
     {
       string sText = ReadFirstPage(_rcMm, 0).ToString(" ");
-      bool bFound = sText.IndexOf(_sKeyword, StringComparison.OrdinalIgnoreCase) >= 0;
+      bool bFound = sText.Has(_sKeyword);
       FenveviaTracer.Trace("() - '{0}' in '{1}': {2}", _sKeyword, sText, bFound);
       return bFound;
     }
@@ -35,7 +35,10 @@ namespace Raldator.ClientLibUtils
       FenveviaTracer.Trace("() - '{0}'", Address.ToString(", "));
     }
 
-    private FenveviaAddressInfo ReadFirstPage(Rectangle _rcMm, int _nMode)
+    /// <summary>
+    /// The text inside the area (mm from the top left) of the letter's first page.
+    /// </summary>
+    internal FenveviaAddressInfo ReadFirstPage(Rectangle _rcMm, int _nMode)
     {
       PdfReader reader = new PdfReader(PdfFileName);
       try

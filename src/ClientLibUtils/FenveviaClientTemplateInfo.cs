@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
-using System.Xml.Serialization;
 using Raldator.LibUtils;
 
 namespace Raldator.ClientLibUtils
@@ -52,9 +50,7 @@ namespace Raldator.ClientLibUtils
     public static void Serialize(FenveviaClientTemplateInfo _Template, string _sName)
     {
       FenveviaTracer.Trace("() - '{0}' to {1}", _Template.Title, _sName);
-      Utils.CreateDirectoryIfNotExists(ProductSettings.UserDataFolder);
-      using(FileStream fs = new FileStream(Path.Combine(ProductSettings.UserDataFolder, _sName), FileMode.Create))
-        new XmlSerializer(typeof(FenveviaClientTemplateInfo)).Serialize(fs, _Template);
+      ClientUtils.SaveUserData(_Template, _sName);
     }
 
     /// <summary>
@@ -62,11 +58,7 @@ namespace Raldator.ClientLibUtils
     /// </summary>
     public static FenveviaClientTemplateInfo Deserialize(string _sName)
     {
-      string sFile = Path.Combine(ProductSettings.UserDataFolder, _sName);
-      if(!File.Exists(sFile))
-        return null;
-      using(FileStream fs = new FileStream(sFile, FileMode.Open, FileAccess.Read))
-        return (FenveviaClientTemplateInfo)new XmlSerializer(typeof(FenveviaClientTemplateInfo)).Deserialize(fs);
+      return ClientUtils.LoadUserData<FenveviaClientTemplateInfo>(_sName);
     }
   }
 }

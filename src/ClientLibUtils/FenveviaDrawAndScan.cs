@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using iTextSharp.text.pdf;
 using Raldator.LibUtils;
 
 namespace Raldator.ClientLibUtils
@@ -12,7 +11,7 @@ namespace Raldator.ClientLibUtils
   /// </summary>
   public class FenveviaDrawAndScan
   {
-    private readonly string m_sPdfFileName;
+    private readonly FenveviaClientLetterInfo m_Letter;
     private readonly PictureBox m_Preview;
     private readonly SizeF m_szPageMm;
     private Point m_ptStart, m_ptEnd;
@@ -22,18 +21,10 @@ namespace Raldator.ClientLibUtils
 
     public FenveviaDrawAndScan(string _sPdfFileName, PictureBox _Preview)
     {
-      m_sPdfFileName = _sPdfFileName;
       m_Preview = _Preview;
-      PdfReader reader = new PdfReader(_sPdfFileName);
-      try
-      {
-        iTextSharp.text.Rectangle rc = reader.GetPageSizeWithRotation(1);
-        m_szPageMm = new SizeF(FenveviaPaperInfo.Pt2Mm(rc.Width), FenveviaPaperInfo.Pt2Mm(rc.Height));
-      }
-      finally
-      {
-        reader.Close();
-      }
+      m_Letter = new FenveviaClientLetterInfo(_sPdfFileName);
+      m_Letter.LoadFromPdfFile(false, null);
+      m_szPageMm = new SizeF(FenveviaPaperInfo.Pt2Mm(m_Letter.Paper.Width), FenveviaPaperInfo.Pt2Mm(m_Letter.Paper.Height));
       ScannedText = "";
     }
 
@@ -57,18 +48,13 @@ namespace Raldator.ClientLibUtils
       m_Preview.Paint -= Preview_Paint;
       m_Preview.Invalidate();
 
-      PdfReader reader = new PdfReader(m_sPdfFileName);
       try
       {
-        ScannedText = new FenveviaAddressInfo(reader, 1, GetRectangleMm(), 0).ToString(" ");
+        ScannedText = m_Letter.ReadFirstPage(GetRectangleMm(), 0).ToString(" ");
       }
       catch(Exception ex)
       {
         FenveviaTracer.Error(ex);
-      }
-      finally
-      {
-        reader.Close();
       }
       FenveviaTracer.Trace("() - '{0}' in {1}", ScannedText, GetCoordinatesText());
     }
