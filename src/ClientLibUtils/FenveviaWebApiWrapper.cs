@@ -11,8 +11,8 @@ namespace Raldator.ClientLibUtils
 {
   /// <summary>
   /// The client's side of the web service (HTTP POST to Url/Method, form fields in, XML out).
-  /// A refusal (HTTP 500 with a code and message) is thrown as a FenveviaPostLetterException
-  /// carrying them; an unreachable server stays a WebException.
+  /// A refusal (HTTP 500 with a code, a message and whether it is only a warning) is thrown as a
+  /// FenveviaPostLetterException carrying them; an unreachable server stays a WebException.
   /// </summary>
   public class FenveviaWebApiWrapper
   {
@@ -109,15 +109,14 @@ namespace Raldator.ClientLibUtils
     }
 
     /// <summary>
-    /// The total for the letters (one side count each; the stand-in service prices by sides only,
-    /// so the addresses are not sent), as text to show.
+    /// The total for the letters, each priced by its address and side count, as text to show.
     /// </summary>
     public string GetMailingPrice(bool _bFirstClass, bool _bColour, bool _bSimplex, string[] _aAddresses, int[] _aSides, int _nPaper)
     {
       int nFlags = (_bFirstClass ? 0x1 : 0) | (_bColour ? 0x2 : 0) | (_bSimplex ? 0x4 : 0);
       List<string> fields = new List<string> { "flags", nFlags.ToString(), "paper", _nPaper.ToString() };
-      foreach(int n in _aSides)
-        fields.AddRange(new[] { "sides", n.ToString() });
+      for(int i = 0; i < _aSides.Length; i++)
+        fields.AddRange(new[] { "address", _aAddresses[i] ?? "", "sides", _aSides[i].ToString() });
       return Call("GetMailingPrice", fields.ToArray()).Value;
     }
 
@@ -166,8 +165,9 @@ namespace Raldator.ClientLibUtils
         FenveviaPostLetterException.ErrorCodes code;
         if(!Enum.TryParse((string)err.Element("Code"), out code))
           code = FenveviaPostLetterException.ErrorCodes.Unknown;
-        FenveviaTracer.Trace("() - {0} refused: {1} {2}", _sMethod, code, (string)err.Element("Message"));
-        throw new FenveviaPostLetterException(code, (string)err.Element("Message"), "");
+        bool bWarning = (bool?)err.Element("Warning") ?? false;
+        FenveviaTracer.Trace("() - {0} refused: {1} {2}{3}", _sMethod, code, (string)err.Element("Message"), bWarning ? " (warning)" : "");
+        throw new FenveviaPostLetterException(code, (string)err.Element("Message"), "", bWarning);
       }
     }
   }

@@ -20,7 +20,7 @@ namespace Raldator.LibUtils
 
   /// <summary>
   /// A letter that could not be posted: the client's own checks or the web service's refusal,
-  /// with the service's code and message.
+  /// with the service's code and message, and whether the service lets the user post anyway.
   /// </summary>
   public class FenveviaPostLetterException : Exception
   {
@@ -35,19 +35,17 @@ namespace Raldator.LibUtils
 
     public FenveviaPostLetterException(string _sMsg) : this(ErrorCodes.Unknown, _sMsg, "") { }
 
-    public FenveviaPostLetterException(ErrorCodes _Code, string _sMsg, string _sInnerMessage) : base(_sMsg)
+    public FenveviaPostLetterException(ErrorCodes _Code, string _sMsg, string _sInnerMessage, bool _bWarning = false) : base(_sMsg)
     {
       Code = _Code;
       InnerMessage = _sInnerMessage ?? "";
+      Warning = _bWarning;
     }
 
     /// <summary>
-    /// The address faults the user may choose to ignore and post anyway.
+    /// The service's word that this is a fault the user may choose to ignore and post anyway.
     /// </summary>
-    public bool Warning
-    {
-      get { return Code == ErrorCodes.InvalidAddressLines || Code == ErrorCodes.InvalidPostcode || Code == ErrorCodes.AdditionalAddress; }
-    }
+    public bool Warning { get; private set; }
 
     public string ToUserString()
     {

@@ -1,6 +1,6 @@
 // Stand-in for the product's web service, which can't be had: it answers the print client's calls
 // the .asmx HTTP-POST way (POST /webservice/api.asmx/<Method>, form fields in, XML out; a refusal is
-// an HTTP 500 with <Error><Code/><Message/></Error>) from the users, templates, backgrounds and
+// an HTTP 500 with <Error><Code/><Message/><Warning/></Error>) from the users, templates, backgrounds and
 // prices in data/service.xml, and keeps the letters it accepts in an outbox folder.
 using System;
 using System.Collections.Generic;
@@ -19,13 +19,15 @@ using iTextSharp.text.pdf;
 namespace WebService
 {
   /// <summary>
-  /// A refusal: Code is one of the client's FenveviaPostLetterException.ErrorCodes names.
+  /// A refusal: Code is one of the client's FenveviaPostLetterException.ErrorCodes names; a
+  /// Warning is one the user may override.
   /// </summary>
   public class ServiceException : Exception
   {
     public string Code { get; private set; }
+    public bool Warning { get; private set; }
 
-    public ServiceException(string _sCode, string _sMsg) : base(_sMsg) { Code = _sCode; }
+    public ServiceException(string _sCode, string _sMsg, bool _bWarning = false) : base(_sMsg) { Code = _sCode; Warning = _bWarning; }
   }
 
   public class WebServer
@@ -109,7 +111,8 @@ namespace WebService
       catch(Exception ex)
       {
         ServiceException sex = ex as ServiceException;
-        XElement err = new XElement("Error", new XElement("Code", sex != null ? sex.Code : "ServerError"), new XElement("Message", ex.Message));
+        XElement err = new XElement("Error", new XElement("Code", sex != null ? sex.Code : "ServerError"), new XElement("Message", ex.Message),
+          new XElement("Warning", sex != null && sex.Warning));
         Console.WriteLine("{0:T} {1} refused: {2}", DateTime.Now, sPath, ex.Message);
         try { Reply(_Ctx, 500, "text/xml; charset=utf-8", Encoding.UTF8.GetBytes(err.ToString())); }
         catch(Exception) { }
@@ -207,7 +210,8 @@ namespace WebService
     }
 
     /// <summary>
-    /// The letters' total, each priced from its side count as service.xml describes.
+    /// The letters' total, each priced from its side count as service.xml describes (the addresses
+    /// sent with them do not change the price here).
     /// </summary>
     private decimal GetPrice(XElement _User, int _nFlags, IEnumerable<int> _Sides)
     {
@@ -284,22 +288,24 @@ namespace WebService
 
     /// <summary>
     /// Checks the address unless the flags skip the checks (0x10 lines and postcode, 0x20 the
-    /// additional address), then keeps the letter and its details in the outbox.
+    /// additional address), then keeps the letter and its details in the outbox. A fault is a
+    /// warning or a refusal as the user's AddressWarnings says.
     /// </summary>
     private XElement PostLetter(XElement _User, XElement _Template, int _nFlags, string _sSubmitCode, string _sAddress, string _sReference, byte[] _aPdf)
     {
       string[] aLines = _sAddress.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
       int nMin = (int)_User.Attribute("MinAddressLines");
+      bool bWarning = (bool)_User.Attribute("AddressWarnings");
       if((_nFlags & 0x10) == 0)
       {
         if(aLines.Length < nMin)
-          throw new ServiceException("InvalidAddressLines", string.Format("The address has {0} lines; at least {1} are needed", aLines.Length, nMin));
+          throw new ServiceException("InvalidAddressLines", string.Format("The address has {0} lines; at least {1} are needed", aLines.Length, nMin), bWarning);
         string sLast = aLines.LastOrDefault() ?? "";
         if(!Regex.IsMatch(sLast, "^" + m_rxPostcode + "$", RegexOptions.IgnoreCase))
-          throw new ServiceException("InvalidPostcode", "The last line of the address is not a valid postcode: " + sLast);
+          throw new ServiceException("InvalidPostcode", "The last line of the address is not a valid postcode: " + sLast, bWarning);
       }
       if((_nFlags & 0x20) == 0 && m_rxPostcode.Matches(_sAddress).Count > 1)
-        throw new ServiceException("AdditionalAddress", "The address area holds more than one postcode");
+        throw new ServiceException("AdditionalAddress", "The address area holds more than one postcode", bWarning);
 
       int nPages = new PdfReader(_aPdf).NumberOfPages;
 

@@ -16,7 +16,8 @@ namespace lanraTo.Tests
 {
   /// <summary>
   /// The client's wrapper against the stand-in web service, run in-process on a free port.
-  /// Users in stubs/WebService/data/service.xml: demo/demo123 (2 address lines), strict/strict123 (3).
+  /// Users in stubs/WebService/data/service.xml: demo/demo123 (2 address lines), strict/strict123 (3),
+  /// both with address faults as warnings; refuse/refuse123 (3) with address faults refused.
   /// </summary>
   public class WebServiceTests : IDisposable
   {
@@ -191,6 +192,7 @@ namespace lanraTo.Tests
       FenveviaClientTemplateInfo t = new FenveviaClientTemplateInfo { Title = "Blue Letterhead" };
       FenveviaPostLetterException ex = Assert.Throws<FenveviaPostLetterException>(() => api.PostLetter(letter, t, 0, ""));
       Assert.Equal(FenveviaPostLetterException.ErrorCodes.InvalidAddressLines, ex.Code);
+      Assert.True(ex.Warning);
 
       api.PostLetter(letter, t, 0x10 | 0x2, "ref 1");
       Assert.True(File.Exists(Path.Combine(m_sOutbox, letter.SubmitCode + ".pdf")));
@@ -219,9 +221,10 @@ namespace lanraTo.Tests
       Assert.Null(Post(cb => new FenveviaBackgroundPoster(items, 0, t, null, 0x4, "", null, "poster-2", LoggedIn("demo"), (a, i, at, plex) => cb(plex))));
       Assert.True(File.Exists(Path.Combine(m_sOutbox, "poster-2.pdf")));
 
-      FenveviaPostLetterException refused = Post(cb => new FenveviaBackgroundPoster(items, 1, t, null, 0x4, "", null, "poster-3", LoggedIn("demo"), (a, i, at, plex) => cb(plex)));
+      FenveviaPostLetterException refused = Post(cb => new FenveviaBackgroundPoster(items, 1, t, null, 0x4, "", null, "poster-3", LoggedIn("refuse"), (a, i, at, plex) => cb(plex)));
       Assert.Equal(FenveviaPostLetterException.ErrorCodes.InvalidAddressLines, refused.Code);
-      Assert.True(refused.Warning);
+      Assert.False(refused.Warning);
+      Assert.False(File.Exists(Path.Combine(m_sOutbox, "poster-3.pdf")));
     }
 
     private static FenveviaPostLetterException Post(Action<Action<FenveviaPostLetterException>> _Start)
