@@ -24,7 +24,7 @@ namespace Raldator.ClientLibUtils
 
     /// <summary>
     /// Reads the page count and the paper from the PDF; a page size no known paper has throws
-    /// FenveviaUnsupportedPaperException. With _bLoadAddress the address is read with the template.
+    /// FenveviaUnsupportedPaperException. The callers read the address later, with LoadAddress.
     /// </summary>
     public void LoadFromPdfFile(bool _bLoadAddress, FenveviaClientTemplateInfo _Template)
     {
@@ -40,9 +40,6 @@ namespace Raldator.ClientLibUtils
       {
         reader.Close();
       }
-
-      if(_bLoadAddress)
-        LoadAddress(_Template);
     }
 
     /// <summary>

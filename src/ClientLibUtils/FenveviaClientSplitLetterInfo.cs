@@ -19,8 +19,6 @@ namespace Raldator.ClientLibUtils
 
     public string Name { get; set; }
 
-    public FenveviaClientSplitLetterInfo(string _sPdfFileName) : this(_sPdfFileName, 1, 0, "") { }
-
     /// <summary>
     /// The pages _nFirstPage (from 1) to _nFirstPage + _nPages - 1 of _sPdfFileName.
     /// </summary>

@@ -11,7 +11,7 @@ namespace lanraTo.Tests
 {
   public class LetterTests : IDisposable
   {
-    private readonly string m_sFolder = Path.Combine(Path.GetTempPath(), "LetterTests", Guid.NewGuid().ToString("N"));
+    private readonly string m_sFolder = Path.Combine(TestFolder.Root, Guid.NewGuid().ToString("N"));
 
     public void Dispose()
     {
@@ -122,19 +122,18 @@ namespace lanraTo.Tests
       Assert.True(c.R > 200 && c.G > 200, "duplex back of sheet has none " + c);
     }
 
-    [Theory]
-    [InlineData(false, 6)]
-    [InlineData(true, 5)]
-    public void AppendAttachmentsToFile_DuplexStartsAttachmentOnNewSheet(bool _bSimplex, int _nPages)
+    // The duplex layout, with a blank back before the attachment, is the poster test's.
+    [Fact]
+    public void AppendAttachmentsToFile_InSimplex_AddsNoBlankSide_AndLeavesTheOriginal()
     {
       FenveviaClientLetterInfo li = Load("letter", TestPdf.A4_WIDTH, TestPdf.A4_HEIGHT, 3);
       FenveviaClientLetterInfo attachment = Load("attachment", TestPdf.A4_WIDTH, TestPdf.A4_HEIGHT, 2);
 
       FenveviaClientLetterInfo copy = li.DeepCopy(true);
-      copy.AppendAttachmentsToFile(new[] { attachment }, _bSimplex);
+      copy.AppendAttachmentsToFile(new[] { attachment }, true);
 
-      Assert.Equal(_nPages, copy.Pages);
-      Assert.Equal(_nPages, CountPages(copy.PdfFileName));
+      Assert.Equal(5, copy.Pages);
+      Assert.Equal(5, CountPages(copy.PdfFileName));
       Assert.Equal(3, CountPages(li.PdfFileName));
     }
 
@@ -154,8 +153,7 @@ namespace lanraTo.Tests
     public void ConvertWordToPdf_Failure_ThrowsNamingTheFile()
     {
       IOException ex = Assert.Throws<IOException>(() => PdfConverter.ConvertWordToPdf(Path.Combine(m_sFolder, "missing.docx"), Path.Combine(m_sFolder, "missing.pdf")));
-      Assert.Contains("missing.docx", ex.Message);
-      Assert.Contains("could not be loaded", ex.Message);
+      Assert.StartsWith("'missing.docx' could not be converted to PDF", ex.Message);
     }
   }
 }

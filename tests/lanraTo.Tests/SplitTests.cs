@@ -17,7 +17,7 @@ namespace lanraTo.Tests
 
     private static string NewPdf(params string[][] _aPages)
     {
-      return TestPdf.Create(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "letter.pdf"), _aPages);
+      return TestPdf.Create(Path.Combine(TestFolder.Root, Guid.NewGuid().ToString("N"), "letter.pdf"), _aPages);
     }
 
     private static FenveviaAddressInfo Read(string _sPdf, Rectangle _rc, int _nMode)

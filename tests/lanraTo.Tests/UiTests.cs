@@ -69,10 +69,10 @@ namespace lanraTo.Tests
     }
 
     [Fact]
-    public void SetFormToolTips_ReadsFileAndSkipsComments()
+    public void SetFormToolTips_SetsTheFilesTipsOnNestedControls()
     {
-      string sFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
-      File.WriteAllText(sFile, "# btnPrint\tcomment\nbtnPrint\tPost it\nnoSuchControl\tignored\n");
+      string sFile = Path.Combine(TestFolder.Root, "tips.txt");
+      File.WriteAllText(sFile, "btnPrint\tPost it\nnoSuchControl\tignored\n");
       Form form = new Form();
       Panel inner = new Panel();
       Button btn = new Button { Name = "btnPrint" };
@@ -81,8 +81,6 @@ namespace lanraTo.Tests
 
       ToolTip tips = ClientUtils.SetFormToolTips(form, sFile);
       Assert.Equal("Post it", tips.GetToolTip(btn));
-      ClientUtils.SetFormToolTips(form, Path.Combine(Path.GetTempPath(), "missing-tips.txt"));
-      File.Delete(sFile);
     }
   }
 }

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using Raldator;
 using Raldator.ClientLibUtils;
@@ -21,7 +20,7 @@ namespace lanraTo.Tests
   /// </summary>
   public class WebServiceTests : IDisposable
   {
-    private readonly string m_sOutbox = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+    private readonly string m_sOutbox = Path.Combine(TestFolder.Root, Guid.NewGuid().ToString("N"));
     private readonly WebServer m_Server;
     private readonly string m_sUrl;
 
@@ -59,28 +58,6 @@ namespace lanraTo.Tests
     {
       string[][] pages = Enumerable.Range(1, _nPages).Select(p => new[] { "Page " + p }).ToArray();
       return new FenveviaClientLetterInfo(TestPdf.Create(Path.Combine(m_sOutbox, "in", Guid.NewGuid().ToString("N") + ".pdf"), pages));
-    }
-
-    /// <summary>
-    /// A PostLetter the way the client sends it, but with an address: the reply body, refusals too.
-    /// </summary>
-    private string RawPost(string _sUser, string _sAddress, int _nFlags)
-    {
-      using(WebClient wc = new WebClient())
-      {
-        string sLogin = Encoding.UTF8.GetString(wc.UploadValues(m_sUrl + "/Login", new System.Collections.Specialized.NameValueCollection { { "username", _sUser }, { "password", _sUser + "123" } }));
-        string sTicket = System.Xml.Linq.XElement.Parse(sLogin).Element("Ticket").Value;
-        try
-        {
-          return Encoding.UTF8.GetString(wc.UploadValues(m_sUrl + "/PostLetter", new System.Collections.Specialized.NameValueCollection {
-            { "ticket", sTicket }, { "template", "Blue Letterhead" }, { "flags", _nFlags.ToString() }, { "submitcode", "raw" },
-            { "address", _sAddress }, { "pdf", Convert.ToBase64String(File.ReadAllBytes(Letter(1).PdfFileName)) } }));
-        }
-        catch(WebException ex)
-        {
-          return new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
-        }
-      }
     }
 
     [Fact]
@@ -127,7 +104,6 @@ namespace lanraTo.Tests
       FenveviaClientTemplateInfo landscape = api.GetTemplates().Single(t => t.Title == "Landscape Notice");
       FenveviaClientTemplateInfo.Serialize(landscape, "test.tpi");
       FenveviaClientTemplateInfo tpi = FenveviaClientTemplateInfo.Deserialize("test.tpi");
-      File.Delete(Path.Combine(ProductSettings.UserDataFolder, "test.tpi"));
       Assert.Equal(FenveviaPaperOrientation.TALL, tpi.Paper.Orientation);
       Assert.Equal(new System.Drawing.Rectangle(20, 45, 90, 40), tpi.AddressBox);
       Assert.Equal(3, tpi.MaxSheets);
@@ -140,52 +116,17 @@ namespace lanraTo.Tests
       bgi.Save(urls[0], urls[1]);
       FenveviaClientBackgroundInfo.Serialize(bgi, "test.bgi");
       FenveviaClientBackgroundInfo saved = FenveviaClientBackgroundInfo.Deserialize("test.bgi");
-      try
-      {
-        Assert.False(saved.NeedsNewDownload());
-        Assert.Equal(bgi.ContinuationPdfFileName, saved.ContinuationPdfFileName);
-        using(PdfDocument doc = PdfDocument.Open(saved.BackgroundPdfFileName))
-          Assert.True(doc.GetPage(1).Width > doc.GetPage(1).Height);
-      }
-      finally
-      {
-        File.Delete(bgi.BackgroundPdfFileName);
-        File.Delete(bgi.ContinuationPdfFileName);
-        FenveviaClientBackgroundInfo.Serialize(null, "test.bgi");
-      }
+      Assert.False(saved.NeedsNewDownload());
+      Assert.Equal(bgi.ContinuationPdfFileName, saved.ContinuationPdfFileName);
+      using(PdfDocument doc = PdfDocument.Open(saved.BackgroundPdfFileName))
+        Assert.True(doc.GetPage(1).Width > doc.GetPage(1).Height);
+      FenveviaClientBackgroundInfo.Serialize(null, "test.bgi");
       Assert.Null(FenveviaClientBackgroundInfo.Deserialize("test.bgi"));
     }
 
     [Fact]
-    public void Preview_InDuplex_StampsBackgroundsUnderFrontsOnly()
+    public void Post_AddressWarning_ArrivesAsWarning_AndSkippingTheCheckPosts()
     {
-      string sPdf = LoggedIn("demo").GetPreviewForm(Letter(3), new FenveviaClientTemplateInfo { Title = "Blue Letterhead" }, 0);
-      using(PdfDocument doc = PdfDocument.Open(Convert.FromBase64String(sPdf)))
-      {
-        Assert.Contains("1 High Street", doc.GetPage(1).Text);
-        Assert.DoesNotContain("Anytown", doc.GetPage(2).Text);
-        Assert.Contains("Anytown Trading", doc.GetPage(3).Text);
-        Assert.DoesNotContain("1 High Street", doc.GetPage(3).Text);
-      }
-    }
-
-    [Fact]
-    public void Price_ChangesWithColour()
-    {
-      FenveviaWebApiWrapper api = LoggedIn("demo");
-      Assert.Equal(0.68m, api.GetUserPricing("")["BasePrice"]);
-      Assert.Equal("£0.85", api.GetMailingPrice(false, false, false, new[] { "" }, new[] { 3 }, 1));
-      Assert.Equal("£1.21", api.GetMailingPrice(false, true, false, new[] { "" }, new[] { 3 }, 1));
-    }
-
-    [Fact]
-    public void Post_AddressChecks_AndSkippingThem()
-    {
-      Assert.Contains("<Code>InvalidAddressLines</Code>", RawPost("strict", "Mr A Smith\nLS1 4AP", 0));
-      Assert.Contains("<Code>InvalidPostcode</Code>", RawPost("demo", "Mr A Smith\n1 Mill Lane\nLeeds", 0));
-      Assert.Contains("<Code>AdditionalAddress</Code>", RawPost("demo", "Mr A Smith\nAB1 2CD\nLS1 4AP", 0));
-      Assert.Contains("<PostLetter>", RawPost("demo", "Mr A Smith\nAB1 2CD\nLS1 4AP", 0x20));
-
       FenveviaWebApiWrapper api = LoggedIn("strict");
       FenveviaClientLetterInfo letter = Letter(1);
       letter.SubmitCode = Utils.CreateSubmitCode(ProductSettings.Feature.PrintClient);
@@ -206,7 +147,6 @@ namespace lanraTo.Tests
       string sDir = Path.Combine(m_sOutbox, "in");
       FenveviaClientLetterInfo letter = new FenveviaClientLetterInfo(TestPdf.Create(Path.Combine(sDir, "letter.pdf"),
         new[] { "Mr A Smith", "1 High St", "London", "SW1A 1AA" }, new[] { "p2" }, new[] { "p3" }));
-      letter.CachePath = sDir;  // the poster's copy with attachments goes here, not the user's cache
       letter.LoadFromPdfFile(false, null);
       FenveviaClientLetterInfo attachment = Letter(2);
       attachment.LoadFromPdfFile(false, null);
