@@ -6,7 +6,8 @@ namespace Raldator.ClientLibUtils
 {
   /// <summary>
   /// Posts a letter, or one item of a split batch, off the UI thread and reports back on it with
-  /// null or the FenveviaPostLetterException that stopped it.
+  /// null or the FenveviaPostLetterException that stopped it. An index past the batch's end (Form2
+  /// goes on past a refused last item) posts nothing and reports null.
   /// </summary>
   public class FenveviaBackgroundPoster
   {
@@ -27,6 +28,8 @@ namespace Raldator.ClientLibUtils
       FenveviaTracer.Trace("() - posting item {0} of {1}, flags={2}", _nIndex + 1, _aCSLI.Length, _nFlags);
       Start(() =>
       {
+        if(_nIndex >= _aCSLI.Length)
+          return;
         FenveviaClientLetterInfo letter = _aCSLI[_nIndex].ExtractLetterInfo();
         letter.SubmitCode = _sSubmitCode;
         Post(letter, _Template, _aAttachments, _nFlags, _sReference, _Api);

@@ -116,7 +116,7 @@ namespace Raldator.ClientLibUtils
       int nFlags = (_bFirstClass ? 0x1 : 0) | (_bColour ? 0x2 : 0) | (_bSimplex ? 0x4 : 0);
       List<string> fields = new List<string> { "flags", nFlags.ToString(), "paper", _nPaper.ToString() };
       for(int i = 0; i < _aSides.Length; i++)
-        fields.AddRange(new[] { "address", _aAddresses[i] ?? "", "sides", _aSides[i].ToString() });
+        fields.AddRange(new[] { "address", _aAddresses[i], "sides", _aSides[i].ToString() });
       return Call("GetMailingPrice", fields.ToArray()).Value;
     }
 

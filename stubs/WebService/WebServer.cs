@@ -289,14 +289,14 @@ namespace WebService
     /// <summary>
     /// Checks the address unless the flags skip the checks (0x10 lines and postcode, 0x20 the
     /// additional address), then keeps the letter and its details in the outbox. A fault is a
-    /// warning or a refusal as the user's AddressWarnings says.
+    /// warning or a refusal as the user's AddressWarnings says; only a warning may be skipped.
     /// </summary>
     private XElement PostLetter(XElement _User, XElement _Template, int _nFlags, string _sSubmitCode, string _sAddress, string _sReference, byte[] _aPdf)
     {
       string[] aLines = _sAddress.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
       int nMin = (int)_User.Attribute("MinAddressLines");
       bool bWarning = (bool)_User.Attribute("AddressWarnings");
-      if((_nFlags & 0x10) == 0)
+      if((_nFlags & 0x10) == 0 || !bWarning)
       {
         if(aLines.Length < nMin)
           throw new ServiceException("InvalidAddressLines", string.Format("The address has {0} lines; at least {1} are needed", aLines.Length, nMin), bWarning);
@@ -304,7 +304,7 @@ namespace WebService
         if(!Regex.IsMatch(sLast, "^" + m_rxPostcode + "$", RegexOptions.IgnoreCase))
           throw new ServiceException("InvalidPostcode", "The last line of the address is not a valid postcode: " + sLast, bWarning);
       }
-      if((_nFlags & 0x20) == 0 && m_rxPostcode.Matches(_sAddress).Count > 1)
+      if(((_nFlags & 0x20) == 0 || !bWarning) && m_rxPostcode.Matches(_sAddress).Count > 1)
         throw new ServiceException("AdditionalAddress", "The address area holds more than one postcode", bWarning);
 
       int nPages = new PdfReader(_aPdf).NumberOfPages;

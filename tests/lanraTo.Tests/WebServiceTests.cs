@@ -165,6 +165,8 @@ namespace lanraTo.Tests
       Assert.Equal(FenveviaPostLetterException.ErrorCodes.InvalidAddressLines, refused.Code);
       Assert.False(refused.Warning);
       Assert.False(File.Exists(Path.Combine(m_sOutbox, "poster-3.pdf")));
+      // Going on past a refused last item reaches the end of the batch: nothing more to post.
+      Assert.Null(Post(cb => new FenveviaBackgroundPoster(items, 2, t, null, 0x4, "", null, "poster-4", LoggedIn("refuse"), (a, i, at, plex) => cb(plex))));
     }
 
     private static FenveviaPostLetterException Post(Action<Action<FenveviaPostLetterException>> _Start)
