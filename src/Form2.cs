@@ -2059,7 +2059,7 @@ namespace printClient
 				else
 				{
 					BringToFront();
-					SetConstantStatusBarMessage(string.Format(printClient.Properties.Resources.Form2_Mail_Items_Posted, _Index + 1));
+					SetConstantStatusBarMessage(string.Format(printClient.Properties.Resources.Form2_Mail_Items_Posted, _aCSLI.Length));
 
 					if (Program.Mode == PostMode.NormalMode)
 					{
