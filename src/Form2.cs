@@ -346,14 +346,14 @@ namespace printClient
 			}
 			m_ViewablePageCount = m_WorkingLetter.Pages + getAttachmentPageCount();
 			FenveviaTracer.Trace("() - Loaded");
-			// This reports the letter as empty and clears the temp folder, then carries on with
-			// the rest of loading.
+			// This reports the letter as empty, clears the temp folder and stops loading.
 			if (m_WorkingLetter.Pages == 0)
 			{
 				CleanUpTempFiles();
 				Form TopLevel = new Form();
 				TopLevel.TopMost = true;
 				MessageBox.Show(TopLevel, "The letter file has no Pages", "Error rendering file");
+				return;
 			}
 
 			if (m_ViewablePageCount > 1)
@@ -453,17 +453,19 @@ namespace printClient
 				float fRatio = pctPreview.Image.Width / Raldator.LibUtils.FenveviaPaperInfo.Pt2Mm(m_WorkingLetter.Paper.GetPageRect().Width);
 				rcScaled = ScaleRect(_rcAddrBox, 1 / fRatio);
 
-				Pen pen = new Pen(ProductSettings.ThemeColour, 3);
-				Graphics graph = Graphics.FromImage(pctPreview.Image);
+				using Pen pen = new Pen(ProductSettings.ThemeColour, 3);
+				using Graphics graph = Graphics.FromImage(pctPreview.Image);
 				graph.DrawRectangle(pen, rcScaled);
 
-				StringFormat sf = new StringFormat();
+				using StringFormat sf = new StringFormat();
 				sf.Alignment = StringAlignment.Center;
                 String msg = printClient.Properties.Resources.Form2_The + " " + ProductSettings.ThemeColourName.ToLower() + " " + printClient.Properties.Resources.Form2_Box_Contain + " ";
                 // The label is drawn in a band 54 pixels above the box and 40 pixels wider on each
                 // side. The font size is divided by m_ScaleRatio so the text stays the same
                 // apparent size on scaled displays.
-                graph.DrawString(msg, new Font("Tahoma", 16 / m_ScaleRatio), new SolidBrush(ProductSettings.ThemeColour), new RectangleF(rcScaled.X - 40, rcScaled.Y - 54, rcScaled.Width + 80, 56), sf);
+                using Font font = new Font("Tahoma", 16 / m_ScaleRatio);
+                using SolidBrush brush = new SolidBrush(ProductSettings.ThemeColour);
+                graph.DrawString(msg, font, brush, new RectangleF(rcScaled.X - 40, rcScaled.Y - 54, rcScaled.Width + 80, 56), sf);
 			}
 
 			FenveviaTracer.Trace("() - returns {0}", rcScaled.ToString());
@@ -476,6 +478,12 @@ namespace printClient
 		private void PopulateTemplatesCombo(FenveviaClientLetterInfo _LI)
 		{
 			FenveviaTracer.Trace("()");
+			// A second fill (after a login from the mode label) first detaches the handlers that
+			// the first one attached below, so each change runs them once.
+			cmbTemplates.SelectedValueChanged -= new EventHandler(cmbTemplates_SelectedValueChanged);
+			chkFirst.CheckedChanged -= new EventHandler(chkFirst_CheckedChanged);
+			chkColour.CheckedChanged -= new EventHandler(chkColour_CheckedChanged);
+			chkSimplex.CheckedChanged -= new EventHandler(chkSimplex_CheckedChanged);
 			cmbTemplates.Items.Clear();
 			List<string> listTemp = new List<string>();
 
@@ -506,10 +514,11 @@ namespace printClient
                 if (!sVal.IsEmpty())
                 {
                     // If the saved template title is no longer offered, the first listed template
-                    // is used.
+                    // is used. With none listed, nothing is selected and the message below is shown.
                     int index = cmbTemplates.FindStringExact(sVal);
                     index = (index >= 0) ? index : 0;
-                    cmbTemplates.SelectedIndex = index;
+                    if (cmbTemplates.Items.Count > 0)
+                        cmbTemplates.SelectedIndex = index;
                 }
                 else
                 {
@@ -1111,8 +1120,8 @@ namespace printClient
 						TopLevel.TopMost = true;
 						MessageBox.Show(TopLevel, printClient.Properties.Resources.Form2_Only_Attach_PDF, printClient.Properties.Resources.Form2_Non_PDF_Attachment, MessageBoxButtons.OK, MessageBoxIcon.Information);
 						// An unsupported file stops the loop. Files accepted before it stay in the
-						// list.
-						return;
+						// list, and the page count, preview and cost take them in.
+						break;
 					}
 
 					addAttachmentFile(fi.FullName);
@@ -1302,7 +1311,7 @@ namespace printClient
 					// For example, 6 lines put the balloon 70 pixels above the window.
 					nLines += 6;
 				}
-				else if (addr.NumLines < 2)
+				else if (addr.NumLines < m_MinAddressLines)
 				{
 					sInfo = ProductSettings.AppName + " has scanned the address as\r\n\r\n";
 					sInfo += addr.ToString("\r\n");
@@ -1382,6 +1391,7 @@ namespace printClient
 						Rectangle rcScaled = AddAddressBox(m_rcAddress, new Rectangle(0, 0, 0, 0));
 						if (!rcScaled.IsEmpty)
 						{
+							m_AddressWindow.Dispose();
 							m_AddressWindow = new TranspCtrl();
 							m_AddressWindow.Parent = panel1;
 							// This is a second scaling step, from image pixels to on-screen
@@ -1828,9 +1838,12 @@ namespace printClient
 								WindowState = FormWindowState.Minimized;
 								login.ShowDialog();
 
-								// Leaving the login dialog closes the whole application.
+								// Leaving the login dialog closes the whole application, with nothing posted.
 								if (login.ExitApp)
+								{
 									Application.Exit();
+									return;
+								}
 							}
 						}
 
@@ -2451,10 +2464,11 @@ namespace printClient
 					// correctly emulate an ellipsis, knowing the widths
 					Graphics g = expanelSplit.CreateGraphics();
 					int nWidth = (int)g.MeasureString(expanelSplit.BaseTitle + " = " + s, expanelSplit.Font).Width;
+					g.Dispose();
 					// If the title would be wider than the panel less 6 pixels, the keyword is cut
-					// to its first 10 characters followed by "...".
+					// to its first 10 characters (all of a shorter one) followed by "...".
 					if (nWidth > expanelSplit.Width - 6)
-						s = s.Replace(txtSplitKeyword.Text, txtSplitKeyword.Text.Substring(0, 10) + "...");
+						s = s.Replace(txtSplitKeyword.Text, txtSplitKeyword.Text.Substring(0, Math.Min(10, txtSplitKeyword.Text.Length)) + "...");
 				}
 				else if (rdoSplitPage.Checked)
 				{

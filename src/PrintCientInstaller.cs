@@ -103,7 +103,18 @@ namespace printClient
         FenveviaTracer.Trace("() - got context value password");
 
 
-        // When no service address is given, no config values are written.
+        // Uninstall reads an "AllUsers" value back to choose which folders to clean, so the
+        // key name must stay in step, and it is saved with or without a service address.
+        try
+        {
+          ClientUtils.OpenClientConfigSettings(ProductSettings.Feature.PrintClient, false)["AllUsers"] = bAllUsers.ToString();
+        }
+        catch(Exception e)
+        {
+          FenveviaTracer.Error(e);
+        }
+
+        // When no service address is given, no other config values are written.
         if(webserviceURL.NotEmpty())// we have setup settings from the installer
         {
           try
@@ -119,10 +130,6 @@ namespace printClient
             {
               _config["UseProxy"] = "false";
             }
-
-            // Uninstall reads an "AllUsers" value back to choose which folders to clean, so the
-            // key name must stay in step.
-            _config["AllUsers"] = bAllUsers.ToString();
 
             filePath = Path.Combine(ProductSettings.UserDataFolder, "lanraTo.config");
             FenveviaTracer.Trace("() - Writing Config Setting to '{0}'", filePath);
@@ -223,6 +230,7 @@ namespace printClient
             Utils.FileForceCopy(tempFilename, shortcutPath);
             FenveviaTracer.Trace("() - created sendto shortcut ok");
           }
+          File.Delete(tempFilename);
         }
         catch(Exception e)
         {
@@ -296,9 +304,10 @@ namespace printClient
         shortcutPath = Path.Combine(shortcutPath, ProductSettings.GetProductFeatureSubFolder(ProductSettings.Feature.PrintClient));
         FenveviaTracer.Trace("() - Deleting " + shortcutPath);
 
-        // The whole Start Menu subfolder is removed recursively. A missing folder throws, and the
-        // outer catch then ends the uninstall before the SendTo step.
-        Directory.Delete(shortcutPath,true);
+        // The whole Start Menu subfolder is removed recursively. A missing folder is skipped, so
+        // the SendTo step still runs.
+        if(Directory.Exists(shortcutPath))
+          Directory.Delete(shortcutPath,true);
         FenveviaTracer.Trace("() - File.Delete ok");
 
         string sendtoPath = bAllUsers ?

@@ -239,14 +239,16 @@ namespace printClient
                         FileInfo fi = new FileInfo(m_ssArgs);
                         // Lower-casing the whole path lets ".PDF" match too, so the recovery copy
                         // always gets a lower-case path. A name like "C:\Doc.PDF" becomes
-                        // "c:\docrecovery.pdf".
+                        // "c:\docrecovery.pdf"; a Word file keeps its own extension, so it is
+                        // converted again: "C:\Doc.RTF" becomes "c:\docrecovery.rtf".
+                        string sExtension = ClientUtils.IsWordDoc(fi.Name) ? fi.Extension.ToLower() : ".pdf";
                         string sBaseName = fi.FullName.ToLower();
-                        if (sBaseName.EndsWith(".pdf"))
-                            sBaseName = sBaseName.Substring(0, sBaseName.Length - 4);
+                        if (sBaseName.EndsWith(sExtension))
+                            sBaseName = sBaseName.Substring(0, sBaseName.Length - sExtension.Length);
                         // MoveTo renames the original file instead of copying it, so it no longer
                         // exists under its old name. After the move, fi.FullName is the new
                         // recovery path, and that path is what gets passed on restart.
-                        fi.MoveTo(sBaseName + "recovery.pdf");
+                        fi.MoveTo(sBaseName + "recovery" + sExtension);
                         // The path is quoted so that a path with spaces reaches the new process as
                         // one argument.
                         restartApp("\"" + fi.FullName + "\"");
@@ -288,10 +290,11 @@ namespace printClient
                         // still empty, the FileInfo constructor throws and the failure message is
                         // shown instead of a restart.
                         FileInfo fi = new FileInfo(m_ssArgs);
+                        string sExtension = ClientUtils.IsWordDoc(fi.Name) ? fi.Extension.ToLower() : ".pdf";
                         string sBaseName = fi.FullName.ToLower();
-                        if (sBaseName.EndsWith(".pdf"))
-                            sBaseName = sBaseName.Substring(0, sBaseName.Length - 4);
-                        fi.MoveTo(sBaseName + "recovery.pdf");
+                        if (sBaseName.EndsWith(sExtension))
+                            sBaseName = sBaseName.Substring(0, sBaseName.Length - sExtension.Length);
+                        fi.MoveTo(sBaseName + "recovery" + sExtension);
                         restartApp("\"" + fi.FullName + "\"");
                     }
                     catch (System.Exception re)
@@ -315,9 +318,10 @@ namespace printClient
         {
             var psi = new ProcessStartInfo();
             psi.FileName = Application.ExecutablePath;
-            // The " /r" switch is added only when the document came from outside the common data
-            // folder. That way the restarted instance keeps the same origin flag.
-            psi.Arguments = Args + (m_bPDFPrintedByNova? "": " /r");
+            // The " /r" switch is added only when a document is passed and it came from outside
+            // the common data folder. That way the restarted instance keeps the same origin flag,
+            // and a restart without a document still opens the picker.
+            psi.Arguments = Args + (m_bPDFPrintedByNova || Args.IsEmpty() ? "" : " /r");
             Process.Start(psi);
         }
     }

@@ -9,6 +9,8 @@ namespace printClient
 {
   public partial class errorReport : Form
   {
+    private bool m_bCarryOn;
+
     /// <summary>
     /// The restart button appears only when allowRestart is set and _bCarryOn is false; carry-on
     /// mode relabels Close as Continue.
@@ -22,6 +24,7 @@ namespace printClient
       this.lblHelpUs.Text = printClient.Properties.Resources.errorReport_Help_Improve + " " + ProductSettings.AppName + printClient.Properties.Resources.errorReport_Help_Improve1;
 
       this.btnRestart.Visible = allowRestart && (_bCarryOn == false);
+      m_bCarryOn = _bCarryOn;
       if(_bCarryOn)
       {
         this.btnClose.Text = printClient.Properties.Resources.errorReport_Continue;
@@ -37,9 +40,9 @@ namespace printClient
       StringBuilder sUrl = new StringBuilder();
       sUrl.Append("mailto:" + ProductSettings.SupportEmail);
       sUrl.Append("?subject=" + ProductSettings.AppName + " " + ClientUtils.VERSION_NUMBER + " Crash Report");
-      // Line breaks become %0A, the URL escape for a line feed, because a mailto address cannot
-      // hold raw newlines.
-      sUrl.Append("&body=" + printClient.Properties.Resources.errorReport_Email_Report + ":%0A" + this.txtErrRep.Text.Replace("\n", "%0A") + "%0A" +
+      // The report is escaped (a line feed becomes %0A, an ampersand %26), because a mailto
+      // address cannot hold raw newlines and an '&', '#' or '%' would end or garble the body.
+      sUrl.Append("&body=" + printClient.Properties.Resources.errorReport_Email_Report + ":%0A" + Uri.EscapeDataString(this.txtErrRep.Text) + "%0A" +
         printClient.Properties.Resources.errorReport_Enter_Information + "%0A%0A%0A%0A");
 
       Process p = new Process();
@@ -90,7 +93,11 @@ namespace printClient
     private void errorReport_Load(object sender, EventArgs e)
     {
 
-      this.btnClose.Text = printClient.Properties.Resources.errorReport_Close;
+      // Carry-on mode keeps the Continue label the constructor gave Close.
+      if(!m_bCarryOn)
+      {
+        this.btnClose.Text = printClient.Properties.Resources.errorReport_Close;
+      }
       this.buttonEmail.Text = printClient.Properties.Resources.errorReport_Email_Report;
       this.btnRestart.Text = printClient.Properties.Resources.errorReport_Restart;
 

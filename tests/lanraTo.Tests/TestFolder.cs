@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 
+// The tests share the user's config and data folder, and the main window Program's state: one
+// at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace System.Runtime.CompilerServices
 {
   /// <summary>

@@ -69,6 +69,16 @@ namespace lanraTo.Tests
     }
 
     [Fact]
+    public void ErrorReport_CarryOn_ShowsContinue()
+    {
+      using(printClient.errorReport report = new printClient.errorReport("Error: test", true, true))
+      {
+        report.Show();  // its Load puts the localised button texts in
+        Assert.Equal("Continue", report.Controls.Find("btnClose", true)[0].Text);
+      }
+    }
+
+    [Fact]
     public void SetFormToolTips_SetsTheFilesTipsOnNestedControls()
     {
       string sFile = Path.Combine(TestFolder.Root, "tips.txt");
