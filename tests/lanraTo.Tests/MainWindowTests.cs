@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using printClient;
 using Raldator;
@@ -44,13 +42,9 @@ namespace lanraTo.Tests
 
     private FenveviaWebApiWrapper LoggedIn(string _sUser)
     {
-      TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-      l.Start();
-      int nPort = ((IPEndPoint)l.LocalEndpoint).Port;
-      l.Stop();
-      m_Server = new WebServer(nPort, Path.Combine(m_sFolder, "outbox"), 0);
-      m_Server.Start();
-      FenveviaWebApiWrapper api = new FenveviaWebApiWrapper(ProductSettings.Feature.PrintClient, "http://127.0.0.1:" + nPort + "/webservice/api.asmx");
+      string sUrl;
+      m_Server = WebServiceTests.StartServer(Path.Combine(m_sFolder, "outbox"), 0, out sUrl);
+      FenveviaWebApiWrapper api = new FenveviaWebApiWrapper(ProductSettings.Feature.PrintClient, sUrl);
       Assert.True(api.Login(_sUser, _sUser + "123"));
       return api;
     }

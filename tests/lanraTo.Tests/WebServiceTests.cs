@@ -26,7 +26,7 @@ namespace lanraTo.Tests
 
     public WebServiceTests()
     {
-      m_Server = StartServer(0, out m_sUrl);
+      m_Server = StartServer(m_sOutbox, 0, out m_sUrl);
     }
 
     public void Dispose()
@@ -35,13 +35,14 @@ namespace lanraTo.Tests
       Directory.Delete(m_sOutbox, true);
     }
 
-    private WebServer StartServer(int _nTimeout, out string _sUrl)
+    /// <summary>The stand-in service on a free port, its letters posted into _sOutbox.</summary>
+    internal static WebServer StartServer(string _sOutbox, int _nTimeout, out string _sUrl)
     {
       TcpListener l = new TcpListener(IPAddress.Loopback, 0);
       l.Start();
       int nPort = ((IPEndPoint)l.LocalEndpoint).Port;
       l.Stop();
-      WebServer server = new WebServer(nPort, m_sOutbox, _nTimeout);
+      WebServer server = new WebServer(nPort, _sOutbox, _nTimeout);
       server.Start();
       _sUrl = "http://127.0.0.1:" + nPort + "/webservice/api.asmx";
       return server;
@@ -82,7 +83,7 @@ namespace lanraTo.Tests
     public void OldSession_SaysTimedOut()
     {
       string sUrl;
-      WebServer server = StartServer(1, out sUrl);
+      WebServer server = StartServer(m_sOutbox, 1, out sUrl);
       try
       {
         FenveviaWebApiWrapper api = new FenveviaWebApiWrapper(ProductSettings.Feature.PrintClient, sUrl);
