@@ -409,7 +409,7 @@ namespace printClient
 
 			// This is called last so its forced option values override the defaults the template
 			// applied just before.
-			melviRelCrap();
+			hardSetPostOptions();
 		}
 
         public void OnSilentPostTimerTick(object sender, EventArgs e)
@@ -2582,7 +2582,7 @@ namespace printClient
 		}
 
 
-		private void label1_MouseDoubleClick(object sender, MouseEventArgs e)
+		private void lblMode_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
 			// cycle through the posting modes
 			if (Program.Mode == PostMode.NormalMode)
@@ -2668,20 +2668,20 @@ namespace printClient
 		{
 			if (btnHelp.Checked)
 			{
-				HtmlElement elemet = webHelp.Document.GetElementById(_sHref);
-				if (elemet != null)
+				HtmlElement element = webHelp.Document.GetElementById(_sHref);
+				if (element != null)
 				{
-					elemet.InvokeMember("click");
+					element.InvokeMember("click");
 				}
 			}
 		}
 
-		private void rdoPage_MouseEnter(object sender, EventArgs e)
+		private void rdoSplitPage_MouseEnter(object sender, EventArgs e)
 		{
 			SetTempStatusBarMessage(printClient.Properties.Resources.Form2_Check_To_Split_Mail_Every_Sides);
 		}
 
-		private void txtPageCountSplit_MouseEnter(object sender, EventArgs e)
+		private void txtSplitPageCount_MouseEnter(object sender, EventArgs e)
 		{
 			SetTempStatusBarMessage(printClient.Properties.Resources.Form2_Enter_Sides_Letter_Contain);
 		}
@@ -2734,25 +2734,25 @@ namespace printClient
 			ShowHelp("aCancel");
 		}
 
-		private void buttonNavStart_MouseEnter(object sender, EventArgs e)
+		private void btnNavStart_MouseEnter(object sender, EventArgs e)
 		{
 			SetTempStatusBarMessage(printClient.Properties.Resources.Form2_View_First_Page);
 			ShowHelp("aNav");
 		}
 
-		private void buttonNavPrev_MouseEnter(object sender, EventArgs e)
+		private void btnNavPrev_MouseEnter(object sender, EventArgs e)
 		{
 			SetTempStatusBarMessage(printClient.Properties.Resources.Form2_View_Previous_Page);
 			ShowHelp("aNav");
 		}
 
-		private void buttonNavNext_MouseEnter(object sender, EventArgs e)
+		private void btnNavNext_MouseEnter(object sender, EventArgs e)
 		{
 			SetTempStatusBarMessage(printClient.Properties.Resources.Form2_View_Next_Page);
 			ShowHelp("aNav");
 		}
 
-		private void buttonNavEnd_MouseEnter(object sender, EventArgs e)
+		private void btnNavEnd_MouseEnter(object sender, EventArgs e)
 		{
 			SetTempStatusBarMessage(printClient.Properties.Resources.Form2_View_Last_Page);
 			ShowHelp("aNav");
@@ -2783,7 +2783,7 @@ namespace printClient
 			ShowHelp("aMode");
 		}
 
-		private void melviRelCrap()
+		private void hardSetPostOptions()
 		{
 			// hard-set these options at all times
 			chkFirst.Visible = false;
@@ -2960,7 +2960,7 @@ namespace printClient
 			this.btnNavStart.Text = "◄◄";
 			this.btnNavStart.UseVisualStyleBackColor = false;
 			this.btnNavStart.Click += new System.EventHandler(this.btnNavStart_Click);
-			this.btnNavStart.MouseEnter += new System.EventHandler(this.buttonNavStart_MouseEnter);
+			this.btnNavStart.MouseEnter += new System.EventHandler(this.btnNavStart_MouseEnter);
 			// 
 			// btnNavPrev
 			// 
@@ -2977,7 +2977,7 @@ namespace printClient
 			this.btnNavPrev.Text = "◄";
 			this.btnNavPrev.UseVisualStyleBackColor = false;
 			this.btnNavPrev.Click += new System.EventHandler(this.btnNavPrev_Click);
-			this.btnNavPrev.MouseEnter += new System.EventHandler(this.buttonNavPrev_MouseEnter);
+			this.btnNavPrev.MouseEnter += new System.EventHandler(this.btnNavPrev_MouseEnter);
 			// 
 			// btnNavNext
 			// 
@@ -2994,7 +2994,7 @@ namespace printClient
 			this.btnNavNext.Text = "►";
 			this.btnNavNext.UseVisualStyleBackColor = false;
 			this.btnNavNext.Click += new System.EventHandler(this.btnNavNext_Click);
-			this.btnNavNext.MouseEnter += new System.EventHandler(this.buttonNavNext_MouseEnter);
+			this.btnNavNext.MouseEnter += new System.EventHandler(this.btnNavNext_MouseEnter);
 			// 
 			// btnNavEnd
 			// 
@@ -3012,7 +3012,7 @@ namespace printClient
 			this.btnNavEnd.Text = "►►";
 			this.btnNavEnd.UseVisualStyleBackColor = false;
 			this.btnNavEnd.Click += new System.EventHandler(this.btnNavEnd_Click);
-			this.btnNavEnd.MouseEnter += new System.EventHandler(this.buttonNavEnd_MouseEnter);
+			this.btnNavEnd.MouseEnter += new System.EventHandler(this.btnNavEnd_MouseEnter);
 			// 
 			// pctBrand
 			// 
@@ -3167,7 +3167,7 @@ namespace printClient
 			this.lblMode.TabIndex = 56;
 			this.lblMode.Text = "label1";
 			this.lblMode.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-			this.lblMode.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.label1_MouseDoubleClick);
+			this.lblMode.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lblMode_MouseDoubleClick);
 			this.lblMode.MouseEnter += new System.EventHandler(this.lblMode_MouseEnter);
 			// 
 			// expanelSplit
@@ -3261,7 +3261,7 @@ namespace printClient
 			this.txtSplitPageCount.Name = "txtSplitPageCount";
 			this.txtSplitPageCount.Size = new System.Drawing.Size(23, 20);
 			this.txtSplitPageCount.TabIndex = 43;
-			this.txtSplitPageCount.MouseEnter += new System.EventHandler(this.txtPageCountSplit_MouseEnter);
+			this.txtSplitPageCount.MouseEnter += new System.EventHandler(this.txtSplitPageCount_MouseEnter);
 			// 
 			// btnSplitKeywordDraw
 			// 
@@ -3288,7 +3288,7 @@ namespace printClient
 			this.rdoSplitPage.Text = "Split  every #";
 			this.rdoSplitPage.UseVisualStyleBackColor = true;
 			this.rdoSplitPage.CheckedChanged += new System.EventHandler(this.rdoSplitPage_CheckedChanged);
-			this.rdoSplitPage.MouseEnter += new System.EventHandler(this.rdoPage_MouseEnter);
+			this.rdoSplitPage.MouseEnter += new System.EventHandler(this.rdoSplitPage_MouseEnter);
 			// 
 			// rdoSplitKeyword
 			// 
