@@ -54,7 +54,7 @@ namespace printClient
 
 		private string m_sPdfName = "";
 		private int m_CurrentPage = 1;
-		private int m_ClientOptions = (int)0x28;
+		private int m_ClientOptions = 0x28;
 		private int m_MinAddressLines = 2;
 		private Form m_FirstTimeUser = null;
 		private FenveviaClientLetterInfo m_OriginalLetter = null;
@@ -225,7 +225,7 @@ namespace printClient
 
                     string sVal = oConnStr["ClientOptions"];
                     if (sVal.NotEmpty())
-                        m_ClientOptions = (int)sVal.jsParseInt();
+                        m_ClientOptions = sVal.jsParseInt();
 
                     sVal = oConnStr["MinAddressLines"];
                     if (sVal.NotEmpty())
@@ -485,7 +485,6 @@ namespace printClient
 			chkColour.CheckedChanged -= new EventHandler(chkColour_CheckedChanged);
 			chkSimplex.CheckedChanged -= new EventHandler(chkSimplex_CheckedChanged);
 			cmbTemplates.Items.Clear();
-			List<string> listTemp = new List<string>();
 
 			if (m_lstTemplates.Count > 0)
 			{
@@ -499,7 +498,6 @@ namespace printClient
                         if (_LI == null || t.Paper.IsSameSize(_LI.Paper))
                         {
                             cmbTemplates.Items.Add(t);
-                            listTemp.Add(t.Title);
                         }
 					}
 					catch (Exception ex)
@@ -886,7 +884,7 @@ namespace printClient
 			// Preview images are cached by file name. The name covers background, page, simplex
 			// and colour, so only a changed combination renders again.
 			if (!File.Exists(sName))
-				_CLI.CreatePreviewImageFile(_BGI, _Page, chkSimplex.Checked, chkColour.Checked, ((FenveviaLetterInfo)m_OriginalLetter).Paper);
+				_CLI.CreatePreviewImageFile(_BGI, _Page, chkSimplex.Checked, chkColour.Checked, m_OriginalLetter.Paper);
 
 			FenveviaTracer.Trace("() - return");
 			return sName;
@@ -1351,7 +1349,7 @@ namespace printClient
 			ToolTip ttHelp = new ToolTip();
 			ttHelp.IsBalloon = true;
 			ttHelp.UseAnimation = true;
-			ttHelp.Show(sInfo, Control.FromHandle(m_AddressWindow.Handle), new Point(m_AddressWindow.Width - 20, -(nLines * 10 + 10)), 5000);
+			ttHelp.Show(sInfo, m_AddressWindow, new Point(m_AddressWindow.Width - 20, -(nLines * 10 + 10)), 5000);
 		}
 
 		private void RefreshPreview()
@@ -1381,7 +1379,7 @@ namespace printClient
 					pctPreview.Image = bmp;
 
 					ToolTip ttHelp = new ToolTip();
-					ttHelp.Hide(Control.FromHandle(m_AddressWindow.Handle));
+					ttHelp.Hide(m_AddressWindow);
 					m_AddressWindow.Hide();
 
 					if (m_CurrentPage == 1)
@@ -1571,9 +1569,9 @@ namespace printClient
 				else if (rdoSplitKeyword.Checked)
 				{
 					string sKeyword = "";
-					if (txtSplitKeyword.Text.ToString().Trim().IsEmpty())
+					if (txtSplitKeyword.Text.Trim().IsEmpty())
 						throw new SplitLetterException(printClient.Properties.Resources.Form2_Missing_Keyword);
-					if (txtSplitCoords.Text.ToString().Trim().IsEmpty())
+					if (txtSplitCoords.Text.Trim().IsEmpty())
 						throw new SplitLetterException(printClient.Properties.Resources.Form2_Missing_Coordinates);
 
 					Rectangle rc = Rectangle.Empty;
@@ -1584,7 +1582,7 @@ namespace printClient
 						throw new SplitLetterException(printClient.Properties.Resources.Form2_Invalid_Coordinates);
 					}
 
-					sKeyword = txtSplitKeyword.Text.ToString().Trim();
+					sKeyword = txtSplitKeyword.Text.Trim();
 					// The keyword must appear inside the given area on the first page, otherwise
 					// no split is started.
 					if (!m_WorkingLetter.IsFoundOnFirstPage(sKeyword, rc))
@@ -1602,8 +1600,8 @@ namespace printClient
 					int nPageCount = -1;
 					// IsNumber allows only digit characters, so signs and spaces are rejected
 					// before conversion.
-					if (!txtSplitPageCount.Text.ToString().Trim().IsEmpty() && IsNumber(txtSplitPageCount.Text.ToString().Trim()))
-						nPageCount = Convert.ToInt32(txtSplitPageCount.Text.ToString().Trim());
+					if (!txtSplitPageCount.Text.Trim().IsEmpty() && IsNumber(txtSplitPageCount.Text.Trim()))
+						nPageCount = Convert.ToInt32(txtSplitPageCount.Text.Trim());
 					if (nPageCount <= 0)
 						throw new SplitLetterException(printClient.Properties.Resources.Form2_Enter_Valid_Side_Split);
 					// The side count has to be at least 1 and smaller than the letter's page
@@ -1674,7 +1672,7 @@ namespace printClient
 		{
 			if (Program.WebServerAPI != null)
 			{
-				this.btnHelp.Text = btnHelp.Checked ? "End " + "Help" : "Help";
+				this.btnHelp.Text = btnHelp.Checked ? "End Help" : "Help";
 				webHelp.Visible = btnHelp.Checked;
 				if (btnHelp.Checked)
 				{
@@ -1719,13 +1717,12 @@ namespace printClient
 					if (ma.Count > 0)
 						NewLetter.AppendAttachmentsToFile(ma.ToArray(), chkSimplex.Checked);
 
-					// These option bits must match the ones postLetter sends: 0x1 first class, 0x2
-					// colour, 0x4 simplex. The server is given the options and works out blank
-					// sides itself.
+					// These option bits must match the ones postLetter sends. The server is given the
+					// options and works out blank sides itself.
 					int nFlags = 0;			// send the passed options so we don't need to count blanks here
-					nFlags |= chkFirst.Checked ? 0x1 : 0;
-					nFlags |= chkColour.Checked ? 0x2 : 0;
-					nFlags |= chkSimplex.Checked ? 0x4 : 0;
+					nFlags |= chkFirst.Checked ? (int)DbaseUtils.PostingFlags.PF_FIRSTCLASS : 0;
+					nFlags |= chkColour.Checked ? (int)DbaseUtils.PostingFlags.PF_COLOUR : 0;
+					nFlags |= chkSimplex.Checked ? (int)DbaseUtils.PostingFlags.PF_SIMPLEX : 0;
 
 					FenveviaClientTemplateInfo t = GetWorkingTemplate();
 					if (t == null)
@@ -1865,11 +1862,11 @@ namespace printClient
 								FenveviaClientSplitLetterInfo s = (FenveviaClientSplitLetterInfo)item.Tag;
 								CSLI.Add(s);
 							}
-							postSplitLetter(CSLI.ToArray(), 0, ma != null ? ma.ToArray() : null, m_bAddressValidWarned, m_bOtherAddressWarned);
+							postSplitLetter(CSLI.ToArray(), 0, ma.ToArray(), m_bAddressValidWarned, m_bOtherAddressWarned);
 						}
 						else
 						{
-							postLetter(m_WorkingLetter, ma != null ? ma.ToArray() : null, m_bAddressValidWarned, m_bOtherAddressWarned);
+							postLetter(m_WorkingLetter, ma.ToArray(), m_bAddressValidWarned, m_bOtherAddressWarned);
 						}
 					}
 					else
@@ -2174,9 +2171,9 @@ namespace printClient
         {
             FenveviaTracer.Trace("()");
             int nFlags = 0;
-            nFlags |= chkFirst.Checked ? 0x01 : 0;
-            nFlags |= chkColour.Checked ? 0x02 : 0;
-            nFlags |= chkSimplex.Checked ? 0x04 : 0;
+            nFlags |= chkFirst.Checked ? (int)DbaseUtils.PostingFlags.PF_FIRSTCLASS : 0;
+            nFlags |= chkColour.Checked ? (int)DbaseUtils.PostingFlags.PF_COLOUR : 0;
+            nFlags |= chkSimplex.Checked ? (int)DbaseUtils.PostingFlags.PF_SIMPLEX : 0;
             // 0x10 and 0x20 tell the server to skip checks the user has already agreed to ignore
             // after a warning. 0x40 carries the Documentum choice.
             nFlags |= _bNoPostcodeCheck ? 0x10 : 0;
@@ -2191,16 +2188,15 @@ namespace printClient
 
         private void postSplitLetter(FenveviaClientSplitLetterInfo[] _aCSLI, int _Index, FenveviaClientLetterInfo[] _aAttachments, bool _bNoPostcodeCheck, bool _bNoExtraAddressCheck)
         {
-            FenveviaTracer.Trace("() - return");
+            FenveviaTracer.Trace("()");
             int nFlags = 0;
-            nFlags |= chkFirst.Checked ? 0x01 : 0;
-            nFlags |= chkColour.Checked ? 0x02 : 0;
-            nFlags |= chkSimplex.Checked ? 0x04 : 0;
+            nFlags |= chkFirst.Checked ? (int)DbaseUtils.PostingFlags.PF_FIRSTCLASS : 0;
+            nFlags |= chkColour.Checked ? (int)DbaseUtils.PostingFlags.PF_COLOUR : 0;
+            nFlags |= chkSimplex.Checked ? (int)DbaseUtils.PostingFlags.PF_SIMPLEX : 0;
             nFlags |= _bNoPostcodeCheck ? 0x10 : 0;
             nFlags |= _bNoExtraAddressCheck ? 0x20 : 0;
             nFlags |= chkDocumentum.Checked ? 0x40 : 0;
-            string subCode;
-            subCode = Utils.CreateSubmitCode(ProductSettings.Feature.PrintClient);
+            string subCode = Utils.CreateSubmitCode(ProductSettings.Feature.PrintClient);
             new FenveviaBackgroundPoster(_aCSLI, _Index, GetWorkingTemplate(), _aAttachments, nFlags, "", null, subCode, Program.WebServerAPI, OnSplitPostFinished);
             FenveviaTracer.Trace("() - return");
         }
@@ -2388,7 +2384,6 @@ namespace printClient
 						nAttach += ci.Pages;
 					}
 
-					string sCost = "";
 					if (bShowUserPricing)
 					{
 						int nFlags = 0;
@@ -2431,7 +2426,7 @@ namespace printClient
 							expanelCost.HelperText = "The Estimated Cost is for your Postal Cost and your Print & Production cost plus Vat.  Vat is NOT chargeable on Universal Service (USO) Postal Services but is chargeable on Production and Non USO delivery cost.  Vat Invoices are Sent to you Weekly by Post to your business by MelviRel IPOST system.";
 						}
 					}
-					lblCostDetails.Text = sCost;
+					lblCostDetails.Text = "";
 				}
 				catch (Exception cpt_ex)
 				{
@@ -2443,12 +2438,12 @@ namespace printClient
 
 		private string postOptionsPanelExtraTitle()
 		{
-			return "" + " . " + (chkColour.Checked ? printClient.Properties.Resources.Form2_Colour1 : printClient.Properties.Resources.Form2_Monochome) + " . " + (chkSimplex.Checked ? "Simplex" : "Duplex");
+			return " . " + (chkColour.Checked ? printClient.Properties.Resources.Form2_Colour1 : printClient.Properties.Resources.Form2_Monochome) + " . " + (chkSimplex.Checked ? "Simplex" : "Duplex");
 		}
 
 		private string templatesPanelExtraTitle()
 		{
-			return (cmbTemplates.Text.Length == 0 ? "" : cmbTemplates.Text);
+			return cmbTemplates.Text;
 		}
 
 		private string splitPanelExtraTitle()
@@ -2490,7 +2485,6 @@ namespace printClient
 			ClientUtils.StyleFlatFormButton(btnNavPrev);
 			ClientUtils.StyleFlatFormButton(btnNavNext);
 			ClientUtils.StyleFlatFormButton(btnNavEnd);
-			ClientUtils.StyleFlatFormCheckBoxButton(btnHelp);
 			ClientUtils.StyleFlatFormCheckBoxButton(btnHelp);
 			ClientUtils.StyleFlatFormButton(btnPreview);
 			ClientUtils.StyleFlatFormButton(btnMyProductName);
