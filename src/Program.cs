@@ -6,16 +6,10 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.IO.IsolatedStorage;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using Application = System.Windows.Forms.Application;
-using Cursor = System.Windows.Forms.Cursor;
-using File = System.IO.File;
-using FileInfo = System.IO.FileInfo;
-using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace printClient
 {
@@ -187,20 +181,13 @@ namespace printClient
                     { return; }
                 }
 
-                // iReturn is always 1 here, so the main window is always run.
-                int iReturn = 1;
-                {
-                    // Restart is offered in the error report only from here on. Failures before
-                    // the main window exists have no file state worth recovering.
-                    allowRestart = true;
-                    mainForm = new Form2(args);
+                // Restart is offered in the error report only from here on. Failures before
+                // the main window exists have no file state worth recovering.
+                allowRestart = true;
+                mainForm = new Form2(args);
 
-                    mainForm.MaximizeBox = false;
-                    if (iReturn == 1)
-                    {
-                        Application.Run(mainForm);
-                    }
-                }
+                mainForm.MaximizeBox = false;
+                Application.Run(mainForm);
             }
             catch (System.Net.WebException)
             {
