@@ -76,7 +76,6 @@ namespace printClient
           FenveviaTracer.Error(x);
         }
 
-        String assemblypath = this.Context.Parameters["assemblyPath"];
         String data_path = @"c:\" + ProductSettings.ProductName;
 
         try
@@ -121,32 +120,32 @@ namespace printClient
           {
             string filePath = Path.Combine(ProductSettings.CommonDataFolder, "config", "lanraTo.config");
             FenveviaTracer.Trace("() - Writing Config Setting to '{0}'", filePath);
-            FenveviaConfigSettings _config = new FenveviaConfigSettings(filePath);
+            FenveviaConfigSettings oConfig = new FenveviaConfigSettings(filePath);
 
 
-            _config["WebService URL"] = webserviceURL;
+            oConfig["WebService URL"] = webserviceURL;
             // An existing proxy choice is kept; only a blank one gets the default.
-            if(_config["UseProxy"].IsEmpty())
+            if(oConfig["UseProxy"].IsEmpty())
             {
-              _config["UseProxy"] = "false";
+              oConfig["UseProxy"] = "false";
             }
 
             filePath = Path.Combine(ProductSettings.UserDataFolder, "lanraTo.config");
             FenveviaTracer.Trace("() - Writing Config Setting to '{0}'", filePath);
-            _config = new FenveviaConfigSettings(filePath);
+            oConfig = new FenveviaConfigSettings(filePath);
 
             // The login is written only when no username is stored yet, so a reinstall keeps the
             // existing credentials.
-            if(_config["username"].IsEmpty())
+            if(oConfig["username"].IsEmpty())
             {
-              _config["username"] = userId;
-              _config["password"] = EncryptDecrypt.Encrypt(password);
+              oConfig["username"] = userId;
+              oConfig["password"] = EncryptDecrypt.Encrypt(password);
             }
 
             // Compare returns 0 only for exactly "1"; a missing parameter leaves Mode unchanged.
             if(0 == String.Compare(this.Context.Parameters["Silent"], "1"))
             {
-              _config["Mode"] = PostMode.SilentMode.ToString();
+              oConfig["Mode"] = PostMode.SilentMode.ToString();
             }
 
             FenveviaTracer.Trace("() - Config Settings Saved ok");
@@ -224,7 +223,6 @@ namespace printClient
               @"Microsoft\Windows\SendTo");
 
             shortcutPath = sendtoPath;
-            shortcutPath = sendtoPath;
             shortcutPath = Path.Combine(shortcutPath, ProductSettings.GetProductFeatureName(ProductSettings.Feature.PrintClient) + ".lnk");
 
             Utils.FileForceCopy(tempFilename, shortcutPath);
@@ -255,15 +253,15 @@ namespace printClient
 
         // AllUsers must be read before the config files are deleted, because it cannot be
         // recovered afterwards.
-        FenveviaConfigSettings _config = ClientUtils.OpenClientConfigSettings(ProductSettings.Feature.PrintClient, false);
-        bool bAllUsers = _config["AllUsers"].IsTrue();
+        FenveviaConfigSettings oConfig = ClientUtils.OpenClientConfigSettings(ProductSettings.Feature.PrintClient, false);
+        bool bAllUsers = oConfig["AllUsers"].IsTrue();
 
-        File.Delete(_config.Filename);
+        File.Delete(oConfig.Filename);
 
         // Both config locations are removed, the one opened with false and the one opened with
         // true.
-        _config = ClientUtils.OpenClientConfigSettings(ProductSettings.Feature.PrintClient, true);
-        File.Delete(_config.Filename);
+        oConfig = ClientUtils.OpenClientConfigSettings(ProductSettings.Feature.PrintClient, true);
+        File.Delete(oConfig.Filename);
 
 
         try
@@ -315,7 +313,6 @@ namespace printClient
           Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), // For Single User
           @"Microsoft\Windows\SendTo");
 
-        shortcutPath = sendtoPath;
         shortcutPath = sendtoPath;
         shortcutPath = Path.Combine(shortcutPath, ProductSettings.GetProductFeatureName(ProductSettings.Feature.PrintClient) + ".lnk");
         FenveviaTracer.Trace("() - Deleting " + shortcutPath);
