@@ -27,23 +27,23 @@ namespace printClient
       m_Buttons = _buttons;
       m_Icon = _icon;
 
-      Form x = new Form();
-      x.TopMost = true;
-      x.WindowState = FormWindowState.Maximized;
-      x.FormBorderStyle = FormBorderStyle.None;
-      x.Opacity = 0.5;
-      x.Load += new EventHandler(f_Load);
-      x.Show();
+      Form overlay = new Form();
+      overlay.TopMost = true;
+      overlay.WindowState = FormWindowState.Maximized;
+      overlay.FormBorderStyle = FormBorderStyle.None;
+      overlay.Opacity = 0.5;
+      overlay.Load += new EventHandler(overlay_Load);
+      overlay.Show();
     }
 
-    private void f_Load(object sender, EventArgs e)
+    private void overlay_Load(object sender, EventArgs e)
     {
       // Show blocks until the user answers, so Result is only set and the overlay only closed
       // afterwards.
       Result = MessageBox.Show(m_sMsg, m_sTitle, m_Buttons, m_Icon);
 
-      Form f = (Form)sender;
-      f.Close();
+      Form overlay = (Form)sender;
+      overlay.Close();
     }
 
   }

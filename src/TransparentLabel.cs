@@ -19,7 +19,7 @@ namespace printClient
       get
       {
         CreateParams cp = base.CreateParams;
-        cp.ExStyle |= (int)0x20;
+        cp.ExStyle |= 0x20;
         return cp;
       }
     }
