@@ -88,7 +88,7 @@ namespace printClient
       this.btnRestart.TabIndex = 6;
       this.btnRestart.Text = "Restart";
       this.btnRestart.UseVisualStyleBackColor = true;
-      this.btnRestart.Click += new System.EventHandler(this.buttonRestart_Click);
+      this.btnRestart.Click += new System.EventHandler(this.btnRestart_Click);
       // 
       // btnCopy
       // 

@@ -68,7 +68,7 @@ namespace printClient
       Close();
     }
 
-    private void buttonRestart_Click(object sender, EventArgs e)
+    private void btnRestart_Click(object sender, EventArgs e)
     {
       // The restart is confirmed first; answering No leaves the dialog open with no result set.
       if(
