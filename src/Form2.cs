@@ -759,7 +759,6 @@ namespace printClient
 			lblFoundAt.Enabled = false;
 			lblSides.Enabled = false;
 			lstSplitDocs.Enabled = false;
-			ClientUtils.EnableFormButton(btnSplit, false);
 
 			chkDocumentum.Enabled = false;
 		}
@@ -860,7 +859,7 @@ namespace printClient
             // The form is hidden before cleanup, and m_bClose is set before Close is called again,
             // so the nested FormClosing does not clean up a second time.
             Visible = false;
-            if ((!m_bClose))
+            if (!m_bClose)
             {
                 if (m_bClosing)
 				{
@@ -2502,12 +2501,12 @@ namespace printClient
 			// is initialised.
 			ExpanderPanel.m_ScaleRatio = m_ScaleRatio;
 
-			// ACCORIDON STACK
+			// ACCORDION STACK
 			int x = expanelCost.Location.X;
 			int y = expanelCost.Location.Y;
 			// This is the collapsed header height of one panel, scaled for the display. Each next
 			// panel starts one header lower.
-			int h = (int)(34 * m_ScaleRatio);// the "whole bar" height even with scrollboars
+			int h = (int)(34 * m_ScaleRatio);// the "whole bar" height even with scrollbars
 			expanelCost.Init(pnlStack, printClient.Properties.Resources.Form2_Cost_Estimate, new ExpanderPanel.ExpanderPanelExtraTitle(costPanelExtraTitle), printClient.Properties.Resources.Form2_Estimated_Cost_Posting_letter, 150, m_ClientOptions.HasFlag(DbaseUtils.ClientOptionFlags.PCOF_HIDEINFOCOST));
 			expanelTemplate.Init(pnlStack, printClient.Properties.Resources.Form2_Template, new ExpanderPanel.ExpanderPanelExtraTitle(templatesPanelExtraTitle), printClient.Properties.Resources.Form2_Select_The_Template_Require, 240, false);
 			expanelTemplate.Location = new Point(x, y += h);
@@ -2626,7 +2625,7 @@ namespace printClient
                                 Login login = new Login(true);
                                 login.ShowDialog();
 
-                                if ((!login.ExitApp))
+                                if (!login.ExitApp)
                                 {
                                     m_lstBackgrounds = Program.WebServerAPI.GetBackgrounds();
                                     m_lstTemplates = Program.WebServerAPI.GetTemplates();
