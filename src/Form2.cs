@@ -1704,7 +1704,7 @@ namespace printClient
 
 					// The preview works on a deep copy, so appending attachments does not change
 					// the working letter.
-					FenveviaClientLetterInfo NewLetter = (FenveviaClientLetterInfo)m_WorkingLetter.DeepCopy(true);
+					FenveviaClientLetterInfo NewLetter = m_WorkingLetter.DeepCopy(true);
 					List<FenveviaClientLetterInfo> ma = new List<FenveviaClientLetterInfo>();
 
 					foreach (ListViewItem li in lstAttach.Items)
